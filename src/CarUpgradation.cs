@@ -411,9 +411,8 @@ public class CarUpgradation : MonoBehaviour {
             Level++;
             PlayerPrefs.SetInt("Car" + index + "Shocks", Level);
             setUpgradeLevelUI(shocksLevels, Level, ShocksPrice);
-            setSlidersUpgrade(data);
-
             upgradeCar(4, Level, data.carPlayerPrefIndex);
+            setSlidersUpgrade(data);
         }
     }
     public void wheelsUpgradation(CarData data) {

@@ -106,7 +106,7 @@ public class HR_Controller_Type : MonoBehaviour {
                 // itself.
                 Gas.interactable = false;
                 Gas.GetComponent<Image>().color = new Color(0, 0, 0, 0);
-                Gas.GetComponent<RCC_UIController>().pressing = true;
+                Gas.GetComponent<UIInput>().pressing = true;
                 // yellowGreen[1] marks the chosen option and [0] the others, so three images and
                 // two sprites are required.
                 controllerImgaes[0].sprite = yellowGreen[1];
@@ -139,7 +139,7 @@ public class HR_Controller_Type : MonoBehaviour {
                 // Gas is shown and released, so the player must press it.
                 Gas.interactable = true;
                 Gas.GetComponent<Image>().color = new Color(1, 1, 1, 1);
-                Gas.GetComponent<RCC_UIController>().pressing = false;
+                Gas.GetComponent<UIInput>().pressing = false;
                 controllerImgaes[0].sprite = yellowGreen[0];
                 controllerImgaes[1].sprite = yellowGreen[1];
                 controllerImgaes[2].sprite = yellowGreen[0];
@@ -162,7 +162,7 @@ public class HR_Controller_Type : MonoBehaviour {
         {
                 Gas.interactable = true;
                 Gas.GetComponent<Image>().color = new Color(1, 1, 1, 1);
-                Gas.GetComponent<RCC_UIController>().pressing = false;
+                Gas.GetComponent<UIInput>().pressing = false;
                 controllerImgaes[0].sprite = yellowGreen[0];
                 controllerImgaes[1].sprite = yellowGreen[0];
                 controllerImgaes[2].sprite = yellowGreen[1];

@@ -201,6 +201,7 @@ public class HR_PlayerHandler : MonoBehaviour {
 			// Distance is the sum of per-frame steps at 2200 units per kilometer, so a 22-unit
 			// step adds 0.01.
 			previousPosition = transform.position;
+			CheckNearMiss();
 
 
 			// Past 6.8 km, traffic is asked to change lanes every frame until ChangeLanes clears

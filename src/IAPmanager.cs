@@ -46,6 +46,16 @@ public class IAPManager : MonoBehaviour, IStoreListener
 
     public void InitializePurchasing()
     {
+        var builder = ConfigurationBuilder.Instance(StandardPurchasingModule.Instance());
+        foreach (string id in new[] { iap_removeAds, iap_FullGame, iap_DoubleScore, iap_unlock_cars })
+        {
+            builder.AddProduct(id, ProductType.NonConsumable);
+        }
+        foreach (string id in new[] { iap_cashBundle01, iap_cashBundle02, iap_cashBundle03, iap_cashBundle04, iap_Bundle1, iap_Bundle2, iap_Bundle3, iap_Bundle4, iap_Bundle5, iap_Dinero1, iap_Dinero2, iap_Dinero3, iap_Dinero4, iap_Dinero5 })
+        {
+            builder.AddProduct(id, ProductType.Consumable);
+        }
+        UnityPurchasing.Initialize(this, builder);
     }
 
 

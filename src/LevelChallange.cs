@@ -50,9 +50,9 @@ public class LevelChallange : MonoBehaviour {
 	void Awake() {
 		Debug.Log("输出: " + _level + " 长度: " + levels.Length);
 		instance = this;
-		// Only levels[0] is ever activated, whatever _level is.
+		// levels[_level] holds the level's own pieces; 0 is free play.
 		if (DailyEvent == 0) {
-			levels[0].SetActive(true);
+			levels[_level].SetActive(true);
 		}
 		else {
 			// Daily events clear _level so no level branch in Start or Update matches, and only

@@ -8,7 +8,7 @@ public class SecondaryBrake : MonoBehaviour {
 	void Update () {
 		if (PlayerPrefs.GetInt("AutoRace") == 1)
 		{
-			gameObject.GetComponent<RCC_UIController>().enabled = true;
+			gameObject.GetComponent<UIInput>().enabled = true;
 			gameObject.GetComponent<UnityEngine.UI.Button>().interactable = true;
 			// Under auto race, only the image is hidden while paused; the button stays clickable.
 			if (!General.ISPaused)
@@ -22,7 +22,7 @@ public class SecondaryBrake : MonoBehaviour {
 		}
 		else
 		{
-			gameObject.GetComponent<RCC_UIController>().enabled = false;
+			gameObject.GetComponent<UIInput>().enabled = false;
 			gameObject.GetComponent<UnityEngine.UI.Button>().interactable = false;
 			gameObject.GetComponent<UnityEngine.UI.Image>().enabled = false;
 		}

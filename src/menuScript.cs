@@ -584,10 +584,10 @@ public class MenuScript : MonoBehaviour
             if (diff.Days == 1)
             {
                 dailyBonusPanel.SetActive(true);
-                int dayNumber = PlayerPrefs.GetInt("BONUSDAY");
+                int dayNumber = PlayerPrefs.GetInt("BONUSDAY", 1);
                 // "BONUSDAY" counts from 1 and is used as dayNumber - 1 to pick the button.
                 // DailyBonus stores 7 after the sixth claim, and that wraps back to day 1 here. A
-                // missing key gives 0, which would index -1.
+                // missing key means day 1.
                 if (dayNumber != 7) 
                 {
                     for (int j = 0; j < dailyRewardBoundary.Length; j++)
@@ -1664,8 +1664,7 @@ cannotApplyColor.SetActive(false);
         if(i == currentevent)
         {
 			
-			// The key used here is "currentEvnt" + i, but Start reads the events as i + 1.
-			PlayerPrefs.SetInt("currentEvnt" + i,1);
+			PlayerPrefs.SetInt("currentEvnt" + (i + 1),1);
             LevelsDescText.text = getEventDescription(i);
             LevelManager.levelNumber = 0;
             LevelChallange._level = 0;
