@@ -21,7 +21,7 @@ namespace UnityEngine
 		static List<Coroutine> coroutines = new List<Coroutine>();
 		static List<KeyValuePair<Object, double>> doomed = new List<KeyValuePair<Object, double>>();
 		static readonly List<Scene> scenes = new List<Scene>();
-		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		static readonly Dictionary<Tuple<Type, string, int>, MethodInfo> methods = new Dictionary<Tuple<Type, string, int>, MethodInfo>();
 		static Scene pending, active;
 		static int suspend;
 		static float fixedTimeLeft;
@@ -32,8 +32,11 @@ namespace UnityEngine
 
 		public static void RegisterScene(int buildIndex, string name, Action build)
 		{
+			scenes.RemoveAll(s => s.index == buildIndex);
 			scenes.Add(new Scene { index = buildIndex, name = name, build = build });
 		}
+		/// <summary>The object of that name, active or not, as the host sees the scene.</summary>
+		public static GameObject FindAny(string name) { return objects.FirstOrDefault(g => g.name == name && !g.destroyed); }
 		internal static void LoadScene(int buildIndex) { pending = scenes.First(s => s.index == buildIndex); }
 		internal static void LoadScene(string name) { pending = scenes.First(s => s.name == name); }
 		internal static string activeSceneName { get { return active == null ? "" : active.name; } }
@@ -118,7 +121,7 @@ namespace UnityEngine
 
 		internal static MethodInfo FindMethod(Type type, string name, int parameters = -1)
 		{
-			string key = type.FullName + "." + name + parameters;
+			var key = Tuple.Create(type, name, parameters);
 			if (methods.TryGetValue(key, out MethodInfo found)) return found;
 			for (Type t = type; t != null && found == null; t = t.BaseType)
 				found = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
@@ -151,7 +154,7 @@ namespace UnityEngine
 
 		internal static void ComponentAdded(Component c)
 		{
-			if (c is MonoBehaviour m) behaviours.Add(m);
+			if (c is MonoBehaviour m && new[] { "Start", "Update", "FixedUpdate", "LateUpdate" }.Any(n => FindMethod(c.GetType(), n) != null)) behaviours.Add(m);
 			if (c is Collider col) colliders.Add(col);
 			if (c is Rigidbody rb) bodies.Add(rb);
 			if (c is Behaviour b && suspend == 0 && c.gameObject.activeInHierarchy) Wake(b);
