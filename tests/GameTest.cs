@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -16,15 +17,16 @@ public abstract class GameTest : IDisposable
 	protected readonly StringWriter log = new StringWriter();
 	readonly TextWriter console = Console.Out;
 
+	/// <summary>The scripts' static fields as a launch finds them, taken before any test runs.</summary>
+	static readonly Dictionary<FieldInfo, object> launch = typeof(MenuScript).Assembly.GetTypes()
+		.Where(t => t.Namespace == null && !t.IsGenericTypeDefinition)
+		.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+		.Where(f => !f.IsLiteral && !f.IsInitOnly).ToDictionary(f => f, f => f.GetValue(null));
+
 	protected GameTest()
 	{
 		System.Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "game-tests"));
-		foreach (Type type in typeof(MenuScript).Assembly.GetTypes().Where(t => t.Namespace == null && !t.IsGenericTypeDefinition))
-		{
-			foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(f => !f.IsLiteral && !f.IsInitOnly))
-				f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-			type.TypeInitializer?.Invoke(null, null);
-		}
+		foreach (var field in launch) field.Key.SetValue(null, field.Value);
 		PlayerPrefs.DeleteAll();
 		Social.reported.Clear();
 		Engine.errors.Clear();

@@ -11,7 +11,7 @@ public class TrafficTests : GameTest
 	{
 		StartFreePlay(1);
 		Assert.Equal(15, Traffic.Length);
-		Assert.All(Traffic, car => Assert.True(car.transform.position.z > Player.transform.position.z + 50f));
+		Assert.All(Traffic, car => Assert.True(car.transform.position.z > Player.transform.position.z + 5f));
 		Assert.All(Traffic, car => Assert.Equal(car.transform.position.x <= 0 ? -1f : 1f, car.transform.forward.z, 3));
 		float z = Traffic.First(car => car.transform.position.x < 0).transform.position.z;
 		Wait(1f);

@@ -1,0 +1,109 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using UnityEngine.UI;
+using Xunit;
+
+public class MenuTests : GameTest
+{
+	[Fact]
+	public void TheHostStartsAtTheSplashAndReachesTheMenu()
+	{
+		var output = new StringWriter();
+		Console.SetOut(output);
+		Console.SetIn(new StringReader("scene\ntap Menu ClaimCashButton\nprefs Currency\n"));
+		Program.Main();
+		Assert.Contains("> 2 Main", output.ToString());
+		Assert.Contains("> Currency = 500", output.ToString());
+	}
+
+	[Fact]
+	public void APurchaseEndsUnpaidUnlessTheStorePays()
+	{
+		Do("tap IAP PurchaseFullGame");
+		Assert.Contains("OnPurchaseFailed: FAIL. Product: 'unlock_full_game'", log.ToString());
+		Assert.Equal(0, PlayerPrefs.GetInt("Currency"));
+		Assert.Equal(0, PlayerPrefs.GetInt("UNLOCKFULLGAME"));
+		UnityPurchasing.PayForTest("unlock_full_game");
+		Assert.Equal(100000, PlayerPrefs.GetInt("Currency"));
+		Assert.Equal(1, PlayerPrefs.GetInt("UNLOCKFULLGAME"));
+		Assert.False(Find<Button>("fullUnlockButon").interactable);
+	}
+
+	[Fact]
+	public void BuyingTheFirstCarRevealsItsAchievement()
+	{
+		PlayerPrefs.SetInt("Currency", 8000);
+		Do("tap Menu GarageButton");
+		Do("tap Menu NextCarButton");
+		Do("tap Menu UnlockCar");
+		Assert.Equal(1, PlayerPrefs.GetInt("CAR1"));
+		Assert.Equal(0, PlayerPrefs.GetInt("Currency"));
+		Assert.Equal(new[] { "achievement " + LeaderboardManagers.achievement_the_collector + " 100" }, Social.reported);
+	}
+
+	[Fact]
+	public void ALockedCarCostsMoreThanIsThere()
+	{
+		PlayerPrefs.SetInt("Currency", 7999);
+		Do("tap Menu GarageButton");
+		Do("tap Menu NextCarButton");
+		Do("tap Menu UnlockCar");
+		Assert.Equal(0, PlayerPrefs.GetInt("CAR1"));
+		Assert.Empty(Social.reported);
+	}
+
+	[Fact]
+	public void SelectingAnEventOpensItWithoutReopeningAFinishedOne()
+	{
+		PlayerPrefs.SetInt("currentEvnt1", 2);
+		PlayerPrefs.SetInt("StarttHour", DateTime.Now.Hour);
+		PlayerPrefs.SetInt("StartDay", DateTime.Now.Day);
+		PlayerPrefs.SetInt("CurrentSpintTime", 15);
+		Do("tap Menu CheckRewardLocks");
+		Do("tap Menu SelectRewardLevel 1");
+		Assert.Equal(2, LevelChallange.DailyEvent);
+		Assert.Equal(1, PlayerPrefs.GetInt("currentEvnt2"));
+		Assert.Equal(2, PlayerPrefs.GetInt("currentEvnt1"));
+	}
+
+	[Fact]
+	public void ADayOldPlayWithNoBonusClaimedOffersDayOne()
+	{
+		PlayerPrefs.SetString("PlayDate", Convert.ToString(DateTime.Now.AddDays(-1)));
+		PlayerPrefs.SetInt("UNLOCKFULLGAME", 1);
+		UnityEngine.SceneManagement.SceneManager.LoadScene(2);
+		Wait(0.1f);
+		Assert.True(Find("dailyBonusPanel").activeSelf);
+		Assert.True(Find<Button>("dailyRewardDays0").interactable);
+		Assert.False(Find<Button>("dailyRewardDays1").interactable);
+		Assert.False(Find<Button>("fullUnlockButon").interactable);
+	}
+
+	[Fact]
+	public void BuyingShocksShowsTheRaisedBars()
+	{
+		Do("tap Menu GarageButton");
+		float speed = Find<Image>("SpeedUpgrade").fillAmount;
+		float handling = Find<Image>("handlingUpgrade").fillAmount;
+		Do("tap Menu shockUpgradation");
+		Assert.Equal(speed + 0.1f, Find<Image>("SpeedUpgrade").fillAmount, 4);
+		Assert.Equal(handling + 0.1f, Find<Image>("handlingUpgrade").fillAmount, 4);
+	}
+
+	[Fact]
+	public void ALevelPlaysWithItsOwnPieces()
+	{
+		Do("tap Menu SelectLevel 5");
+		Do("tap Menu selectEnvironment 0");
+		Do("tap Menu RaceBtn");
+		Wait(5f);
+		Assert.True(Find("Level6").activeSelf);
+		Assert.False(Find("Level0").activeSelf);
+		Do("down Gas");
+		Wait(2f);
+		Assert.True(Find("Police").activeSelf);
+		Assert.True(Find("Police").transform.position.z < Player.transform.position.z);
+	}
+}
