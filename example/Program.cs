@@ -10,7 +10,7 @@ using UnityEngine.UI;
 
 public static class Program
 {
-	const string Help = "commands: tap <object> <method> [args] | down <object> | up <object> | drag <object> <x> <y> | type <object> <text> | axis <name> <value> | button <name> on|off | key <KeyCode> | tilt <x> | wait <seconds> | show <object> | prefs [keys] | scene | quit";
+	const string Help = "commands: tap <object> <method> [args] | down <object> | up <object> | drag <object> <x> <y> | type <object> <text> | axis <name> <value> | button <name> on|off | key <KeyCode> | swipe <dx> | tilt <x> | wait <seconds> | show <object> | prefs [keys] | scene | quit";
 
 	public static void Main()
 	{
@@ -40,6 +40,7 @@ public static class Program
 			case "axis": Input.axes[w[1]] = float.Parse(w[2]); break;
 			case "button": if (w[2] == "on") Input.buttons.Add(w[1]); else Input.buttons.Remove(w[1]); break;
 			case "key": Input.keysDown.Add(Enum.Parse<KeyCode>(w[1])); Engine.Step(1f / 30f); break;
+			case "swipe": Swipe(float.Parse(w[1])); break;
 			case "tilt": Input.acceleration = new Vector3(float.Parse(w[1]), 0, 0); break;
 			case "wait": Engine.Run(float.Parse(w[1])); break;
 			case "show": Show(Engine.FindAny(w[1]) ?? throw new ArgumentException("no object " + w[1])); break;
@@ -82,6 +83,17 @@ public static class Program
 		GameObject target = Object(name);
 		var data = new PointerEventData { position = x == 0 && y == 0 ? (Vector2)target.transform.position : new Vector2(x, y) };
 		foreach (T handler in target.GetComponents<T>()) send(handler, data);
+	}
+
+	/// <summary>One finger across the screen's middle, dx pixels sideways.</summary>
+	static void Swipe(float dx)
+	{
+		foreach (var phase in new[] { TouchPhase.Began, TouchPhase.Ended })
+		{
+			Input.touches = new[] { new Touch { phase = phase, position = new Vector2(Screen.width / 2 + (phase == TouchPhase.Ended ? dx : 0), Screen.height / 2) } };
+			Engine.Step(1f / 30f);
+		}
+		Input.touches = new Touch[0];
 	}
 
 	static void Show(GameObject go)

@@ -1,5 +1,5 @@
 // Stand-ins for outside code the scripts name. The DOTween animation plug-in: an animation is
-// rendering, so it only records that it was played. MotionBlur, the camera image effect: a plain
+// rendering, so playing it does nothing. MotionBlur, the camera image effect: a plain
 // component. The car-controller plug-in's classes the scripts name, as a small working replacement.
 using UnityEngine;
 
@@ -7,9 +7,8 @@ namespace DG.Tweening
 {
 	public class DOTweenAnimation : MonoBehaviour
 	{
-		public int plays;
-		public void DOPlay() { plays++; }
-		public void DORestart(bool fromHere = false) { plays++; }
+		public void DOPlay() { }
+		public void DORestart(bool fromHere = false) { }
 	}
 }
 

@@ -44,6 +44,19 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
+	public void SwipingChangesTheCarShown()
+	{
+		Do("tap Menu GarageButton");
+		Do("swipe 200");
+		Wait(0.5f);
+		Assert.Equal(1, MenuScript.carcounter);
+		Assert.True(Find("Car2").activeSelf);
+		Assert.False(Find("Car1").activeSelf);
+		Do("swipe -200");
+		Assert.Equal(0, MenuScript.carcounter);
+	}
+
+	[Fact]
 	public void ALockedCarCostsMoreThanIsThere()
 	{
 		PlayerPrefs.SetInt("Currency", 7999);

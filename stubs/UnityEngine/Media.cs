@@ -28,12 +28,7 @@ namespace UnityEngine
 	public class Camera : Behaviour { public float fieldOfView = 60f; }
 	public class Light : Behaviour { public Color color = Color.white; }
 	public class LensFlare : Behaviour { public float brightness = 1f; }
-	public class Animator : Behaviour
-	{
-		public int playCount;
-		public void Play(int stateNameHash) { playCount++; }
-		public void Play(string stateName) { playCount++; }
-	}
+	public class Animator : Behaviour { public void Play(int stateNameHash) { } }
 
 	public class ParticleSystem : Component
 	{

@@ -28,7 +28,6 @@ namespace UnityEngine
 			else if (obj is Component c) { c.destroyed = true; c.gameObject.components.Remove(c); }
 			else obj.destroyed = true;
 		}
-		public static void DestroyImmediate(Object obj) { Destroy(obj); }
 		public static void DontDestroyOnLoad(Object obj)
 		{
 			GameObject go = obj is Component c ? c.gameObject : obj as GameObject;
@@ -130,7 +129,6 @@ namespace UnityEngine
 		/// <summary>Active objects only, as in the engine.</summary>
 		public static GameObject Find(string name) { return Engine.objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy); }
 		public static GameObject FindGameObjectWithTag(string tag) { return Engine.objects.FirstOrDefault(g => g.tag == tag && g.activeInHierarchy); }
-		public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.objects.Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
 
 		internal void DestroyTree()
 		{
@@ -185,7 +183,6 @@ namespace UnityEngine
 
 		public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1f); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
-		public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.target == this); }
 		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.target == this && i.method == methodName); }
 		public bool IsInvoking(string methodName) { return Engine.invokes.Any(i => i.target == this && i.method == methodName); }
 
@@ -196,8 +193,6 @@ namespace UnityEngine
 			MethodInfo m = Engine.FindMethod(GetType(), methodName);
 			return StartCoroutine((IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value }));
 		}
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-		public void StopAllCoroutines() { Engine.StopCoroutines(this); }
 	}
 
 	public sealed class Coroutine

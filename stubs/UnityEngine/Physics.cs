@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+	public enum ForceMode { Force, Acceleration }
 	[Flags]
 	public enum RigidbodyConstraints { None = 0, FreezeRotationX = 16, FreezeRotationZ = 64 }
 
@@ -21,10 +21,7 @@ namespace UnityEngine
 
 		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
 		{
-			if (mode == ForceMode.Force) acceleration += force / mass;
-			else if (mode == ForceMode.Acceleration) acceleration += force;
-			else if (mode == ForceMode.Impulse) velocity += force / mass;
-			else velocity += force;
+			acceleration += mode == ForceMode.Force ? force / mass : force;
 		}
 		public void AddForceAtPosition(Vector3 force, Vector3 position) { AddForce(force); }
 		public void AddTorque(Vector3 torque) { angularAcceleration += torque / mass; }
@@ -55,7 +52,7 @@ namespace UnityEngine
 	public struct WheelHit
 	{
 		public Vector3 point;
-		public float forwardSlip, sidewaysSlip;
+		public float forwardSlip;
 	}
 
 	/// <summary>Its motor torque pushes its body forward, its brake torque holds it back; rpm follows the speed.</summary>

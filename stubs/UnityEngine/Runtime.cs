@@ -20,7 +20,7 @@ namespace UnityEngine
 
 	public enum KeyCode { None, Space, Escape, Return, LeftArrow, RightArrow, UpArrow, DownArrow }
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-	public struct Touch { public int fingerId; public Vector2 position; public TouchPhase phase; }
+	public struct Touch { public Vector2 position; public TouchPhase phase; }
 
 	/// <summary>Values the host sets: axes, buttons, keys, the accelerometer and touches.</summary>
 	public static class Input
@@ -35,17 +35,12 @@ namespace UnityEngine
 		public static bool GetButton(string buttonName) { return buttons.Contains(buttonName); }
 		/// <summary>True in the one frame the key went down.</summary>
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
-		internal static void EndFrame()
-		{
-			keysDown.Clear();
-			touches = touches.Where(t => t.phase != TouchPhase.Ended).Select(t => new Touch { fingerId = t.fingerId, position = t.position, phase = TouchPhase.Stationary }).ToArray();
-		}
+		internal static void EndFrame() { keysDown.Clear(); }
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
 		/// <summary>Draws nothing: there is no renderer.</summary>
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color = default(Color)) { }

@@ -16,7 +16,6 @@ namespace UnityEngine
 		public Transform parent { get { return parent_; } set { SetParent(value); } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
-		public Transform root { get { return parent_ == null ? this : parent_.root; } }
 
 		public void SetParent(Transform p, bool worldPositionStays = true)
 		{
@@ -62,7 +61,6 @@ namespace UnityEngine
 			Vector3 s = lossyScale, local = Quaternion.Inverse(rotation) * (p - position);
 			return new Vector3(local.x / s.x, local.y / s.y, local.z / s.z);
 		}
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 
 		public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
 		{
