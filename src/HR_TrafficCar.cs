@@ -45,10 +45,11 @@ public class HR_TrafficCar : MonoBehaviour {
 			return;
 		if (changingLines != ChangingLines.Straight) {
 			float x = transform.position.x;
+			bool twoWay = HR_GamePlayHandler.Instance.mode == HR_GamePlayHandler.Mode.TwoWay;
 			foreach (float line in lines) {
 				bool toward = changingLines == ChangingLines.Left ? line < x - 0.5f : line > x + 0.5f;
-				// The nearest lane toward that side, on the same side of the road's middle.
-				if (toward && (line > 0) == (x > 0) && Mathf.Abs (line - x) < Mathf.Abs (targetX - x) + (targetX == x ? 1000f : 0f))
+				// The nearest lane toward that side; in TwoWay mode, on the car's own side of the road.
+				if (toward && (!twoWay || (line > 0) == (x > 0)) && (targetX == x || Mathf.Abs (line - x) < Mathf.Abs (targetX - x)))
 					targetX = line;
 			}
 			changingLanes = targetX != x;

@@ -27,7 +27,6 @@ public class SteeringWheelControllerUI : MonoBehaviour, IPointerDownHandler, IDr
 	}
 
 	public void OnPointerUp (PointerEventData eventData) {
-		OnDrag (eventData);
 		wheelBeingHeld = false;
 	}
 

@@ -52,7 +52,6 @@ namespace UnityEngine
 		public Material material { get { return sharedMaterial; } set { sharedMaterial = value; } }
 		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
 	}
-	public class MeshRenderer : Renderer { }
 	public class TrailRenderer : Renderer { }
 	public class ParticleSystemRenderer : Renderer { }
 

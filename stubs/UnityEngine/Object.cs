@@ -209,5 +209,5 @@ namespace UnityEngine
 	public class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
 	public class WaitForSecondsRealtime : YieldInstruction { internal float seconds; public WaitForSecondsRealtime(float time) { seconds = time; } }
 	public class WaitForEndOfFrame : YieldInstruction { }
-	public class AsyncOperation : YieldInstruction { public bool isDone = true; public float progress = 1f; }
+	public class AsyncOperation : YieldInstruction { }
 }

@@ -25,7 +25,7 @@ namespace UnityEngine.UI
 		public float minValue, maxValue = 1f;
 		public float value { get { return v; } set { v = Mathf.Clamp(value, minValue, maxValue); } }
 	}
-	public class Scrollbar : Selectable { public float value; }
+	public class Scrollbar : Selectable { }
 	public class ScrollRect : MonoBehaviour { }
 	/// <summary>Typed text shows on its text component.</summary>
 	public class InputField : Selectable
