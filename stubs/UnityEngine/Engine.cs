@@ -43,7 +43,7 @@ namespace UnityEngine
 		internal static int activeSceneIndex { get { return active == null ? -1 : active.index; } }
 
 		/// <summary>Loads the scene asked for at once, as at the start of a frame.</summary>
-		public static void LoadPendingScene()
+		static void LoadPendingScene()
 		{
 			if (pending == null) return;
 			active = pending;
