@@ -10,7 +10,7 @@ using UnityEngine.UI;
 
 public static class Program
 {
-	const string Help = "commands: tap <object> <method> [args] | down <object> | up <object> | drag <object> <x> <y> | type <object> <text> | axis <name> <value> | button <name> on|off | key <KeyCode> | swipe <dx> | tilt <x> | wait <seconds> | show <object> | prefs [keys] | scene | quit";
+	const string Help = "commands: tap <object> <method> [args] | down <object> | up <object> | drag <object> <x> <y> | mousedrag <object> <dx> | type <object> <text> | axis <name> <value> | button <name> on|off | key <KeyCode> | swipe <dx> | tilt <x> | wait <seconds> | show <object> | prefs [keys] | scene | quit";
 
 	public static void Main()
 	{
@@ -26,6 +26,7 @@ public static class Program
 			try { Run(words); }
 			catch (Exception e) { Console.WriteLine("> " + e.Message); }
 		}
+		PlayerPrefs.Save(); // as the engine does when the application quits
 	}
 
 	public static void Run(string[] w)
@@ -36,6 +37,7 @@ public static class Program
 			case "down": Pointer<IPointerDownHandler>(w[1], 0, 0, (h, e) => h.OnPointerDown(e)); break;
 			case "up": Pointer<IPointerUpHandler>(w[1], 0, 0, (h, e) => h.OnPointerUp(e)); break;
 			case "drag": Pointer<IDragHandler>(w[1], float.Parse(w[2]), float.Parse(w[3]), (h, e) => h.OnDrag(e)); break;
+			case "mousedrag": MouseDrag(Object(w[1]), float.Parse(w[2])); break;
 			case "type": Object(w[1]).GetComponent<InputField>().text = string.Join(" ", w.Skip(2)); break;
 			case "axis": Input.axes[w[1]] = float.Parse(w[2]); break;
 			case "button": if (w[2] == "on") Input.buttons.Add(w[1]); else Input.buttons.Remove(w[1]); break;
@@ -43,7 +45,7 @@ public static class Program
 			case "swipe": Swipe(float.Parse(w[1])); break;
 			case "tilt": Input.acceleration = new Vector3(float.Parse(w[1]), 0, 0); break;
 			case "wait": Engine.Run(float.Parse(w[1])); break;
-			case "show": Show(Engine.FindAny(w[1]) ?? throw new ArgumentException("no object " + w[1])); break;
+			case "show": Show(GameObject.Find(w[1]) ?? Engine.FindAny(w[1]) ?? throw new ArgumentException("no object " + w[1])); break;
 			case "prefs":
 				foreach (var p in PlayerPrefs.Entries().Where(p => w.Length == 1 || w.Contains(p.Key)).OrderBy(p => p.Key)) Console.WriteLine("> " + p.Key + " = " + p.Value);
 				break;
@@ -85,6 +87,15 @@ public static class Program
 		foreach (T handler in target.GetComponents<T>()) send(handler, data);
 	}
 
+	/// <summary>A finger dragged across a 3D object for one frame: the "Mouse X" axis reads dx, and the object gets OnMouseDrag.</summary>
+	static void MouseDrag(GameObject target, float dx)
+	{
+		Input.axes["Mouse X"] = dx;
+		target.SendMessage("OnMouseDrag");
+		Engine.Step(1f / 30f);
+		Input.axes.Remove("Mouse X");
+	}
+
 	/// <summary>One finger across the screen's middle, dx pixels sideways.</summary>
 	static void Swipe(float dx)
 	{
@@ -98,15 +109,16 @@ public static class Program
 
 	static void Show(GameObject go)
 	{
-		string s = "> " + go.name + " active=" + go.activeInHierarchy;
+		string s = "> " + go.name + " active=" + go.activeInHierarchy + " position=" + go.transform.position + " rotation=" + go.transform.eulerAngles;
+		if (go.GetComponent<Camera>() is Camera c) s += " fieldOfView=" + c.fieldOfView.ToString("F1");
 		if (go.GetComponent<Text>() is Text t) s += " text=\"" + t.text + "\" colour=" + t.color;
 		if (go.GetComponent<Image>() is Image i) s += " image=" + i.color + " fill=" + i.fillAmount.ToString("F2") + " enabled=" + i.enabled;
 		if (go.GetComponent<Selectable>() is Selectable b) s += " interactable=" + b.interactable;
 		if (go.GetComponent<InputField>() is InputField f) s += " input=\"" + f.text + "\"";
 		if (go.GetComponent<UIInput>() is UIInput u) s += " pressing=" + u.pressing + " input=" + u.input.ToString("F2");
 		if (go.GetComponent<SteeringWheelControllerUI>() is SteeringWheelControllerUI wheel) s += " input=" + wheel.input.ToString("F2");
-		if (go.GetComponent<CarController>() is CarController car) s += " speed=" + car.rb.velocity.magnitude.ToString("F1") + " position=" + go.transform.position + " steer=" + car.steeringWheelInput.ToString("F2");
-		if (go.GetComponent<HR_PlayerHandler>() is HR_PlayerHandler p) s += " distance=" + p.distance.ToString("F3") + " score=" + p.score.ToString("F0") + " nearMisses=" + p.nearMisses;
+		if (go.GetComponent<CarController>() is CarController car) s += " speed=" + car.rb.velocity.magnitude.ToString("F1") + " steer=" + car.steeringWheelInput.ToString("F2");
+		if (go.GetComponent<HR_PlayerHandler>() is HR_PlayerHandler p) s += " distance=" + p.distance.ToString("F3") + " score=" + p.score.ToString("F0") + " nearMisses=" + p.nearMisses + " timeLeft=" + p.timeLeft.ToString("F1");
 		Console.WriteLine(s);
 	}
 }

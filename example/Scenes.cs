@@ -25,7 +25,7 @@ public static class Scenes
 		Engine.RegisterScene(0, "Splash", () => new GameObject("Splash").AddComponent<StartDelay>());
 		Engine.RegisterScene(2, "Main", Menu);
 		Engine.RegisterScene(3, "LoadingScreen", () => Fill(new GameObject("Loading").AddComponent<LoadingScript>()));
-		for (int i = 0; i < RaceScenes.Length; i++) Engine.RegisterScene(4 + i, RaceScenes[i], Race);
+		foreach (string name in RaceScenes) Engine.RegisterScene(4 + Array.IndexOf(RaceScenes, name), name, () => Race(name));
 		Engine.RegisterScene(8, "Credits", () => new GameObject("Credits"));
 	}
 
@@ -120,28 +120,39 @@ public static class Scenes
 		}).ToArray();
 		menu.carStartPos = new Vector3[5];
 		menu.carPos = new Vector3[5];
+		menu.privacyLink = "https://example.com/privacy-policy";
+		menu.envLocks = Enumerable.Range(0, 3).Select(i => Placeholder("envLocks" + i, root.transform)).ToArray();
+		menu.dayEnabled = Color.yellow;
+		menu.dayDisabled = Color.white;
 		Fill(menu);
 		menu.mainPanel.SetActive(true);
 		menu.topBar.SetActive(true);
 		menu.maincamera.SetActive(true);
-		CarUpgradation garage = Add<CarUpgradation>("Garage");
+		// A swatch and a price mark for each of the car's colours; five marks a part's levels.
+		CarUpgradation garage = Make("Garage", null, typeof(CarUpgradation)).GetComponent<CarUpgradation>();
+		garage.colors = cars[0].colors.Select((c, i) => (Image)Blank(typeof(Image), "colors" + i, garage.transform)).ToArray();
+		garage.carColorText1 = cars[0].colors.Select((c, i) => (GameObject)Blank(typeof(GameObject), "carColorText1" + i, garage.transform)).ToArray();
 		Fill(garage, 5);
 		garage.inputfieldname.textComponent = garage.input_;
 		GameObject camera = Make("MenuCamera", null, typeof(Camera), typeof(MainMenuCameraControl));
 		Fill(camera.GetComponent<MainMenuCameraControl>());
-		Make("Turntable", null, typeof(Rigidbody), typeof(Rotator)).GetComponent<Rigidbody>().isKinematic = true;
+		Make("Turntable", null, typeof(Rigidbody), typeof(Rotator)).GetComponent<Rigidbody>().angularDrag = 2f;
 		Add<OrbitCam>("OrbitCam");
 		Add<IAPManager>("IAP");
 		Add<SpinningWheel>("SpinWheel");
 		Fill(Make("RateUs", null, typeof(RateUSScript)).GetComponent<RateUSScript>(), 5);
-		Add<ShareButtonScript>("Share");
+		ShareButtonScript share = Make("Share", null, typeof(ShareButtonScript)).GetComponent<ShareButtonScript>();
+		share.shareWarning = menu.shareWarning;
+		Fill(share);
 		Add<UpgradesDisplay>("UpgradesDisplay");
-		Fill(Make("Highlight", null, typeof(HighLightButton)).GetComponent<HighLightButton>(), 3);
+		HighLightButton highlight = Fill(Make("Highlight", null, typeof(HighLightButton)).GetComponent<HighLightButton>(), 3);
+		highlight.Press = Color.yellow;
+		highlight.Unpress = Color.white;
 		Add<Environment>("Environment");
 		Add<GameStartStats>("GameStartStats");
 	}
 
-	static void Race()
+	static void Race(string name)
 	{
 		Transform prefabs = new GameObject("Prefabs").transform;
 		prefabs.gameObject.SetActive(false);
@@ -156,6 +167,7 @@ public static class Scenes
 		HR_GamePlayHandler handler = Make("GamePlay", null, typeof(HR_GamePlayHandler)).GetComponent<HR_GamePlayHandler>();
 		handler.camera = camera;
 		handler.highways = levels;
+		handler.dayOrNight = name.EndsWith("Night") ? HR_GamePlayHandler.DayOrNight.Night : HR_GamePlayHandler.DayOrNight.Day;
 		handler.spawnLocation = Make("Spawn", null).transform;
 		handler.spawnLocation.position = new Vector3(lanes[2], 0, 0);
 		handler.selectableCars = cars.Select(data => PlayerCar(data, prefabs, trafficLayer)).ToArray();
@@ -209,6 +221,10 @@ public static class Scenes
 
 		LevelChallange challenge = Add<LevelChallange>("LevelChallange");
 		challenge.trafficControler = traffic;
+		// Level 9's clock: its start, what each checkpoint adds, and the checkpoint that wins.
+		challenge.levelTime = 20f;
+		challenge.checkpointTime = 6f;
+		challenge.levelCheckPoint = 7f;
 		challenge.levels = Enumerable.Range(0, 16).Select(i => LevelPieces("Level" + i, i, 0, challenge.transform)).ToArray();
 		challenge.DailyEvents = Enumerable.Range(1, 5).Select(i => LevelPieces("Event" + i, 0, i, challenge.transform)).ToArray();
 	}
@@ -248,7 +264,17 @@ public static class Scenes
 		controller.FrontDis = 2f;
 		controller.backhtDis = -2f;
 		Fill(controller);
-		Fill(car.GetComponent<CarStats>()).data = data;
+		CarStats stats = car.GetComponent<CarStats>();
+		stats.hoodCam = Make("HoodCam", car.transform).transform;
+		stats.hoodCam.localPosition = new Vector3(0, 1.2f, 0.6f);
+		// The shield truck: a trigger riding with the car that counts the traffic it hits.
+		stats.shieldTruck = Trigger("ShieldTruck", car.transform, new Vector3(2.5f, 2, 6), typeof(CollectableControl));
+		CollectableControl truck = stats.shieldTruck.GetComponent<CollectableControl>();
+		truck.isCheckCollider = true;
+		truck.collectables = new GameObject[0];
+		truck.lanes = new Transform[0];
+		stats.shieldTruck.SetActive(false);
+		Fill(stats).data = data;
 		Fill(car.AddComponent<HR_PlayerHandler>());
 		Fill(Make("Exhaust", car.transform, typeof(Exhaust)).GetComponent<Exhaust>());
 		WheelAxle axle = car.AddComponent<WheelAxle>();
@@ -280,6 +306,14 @@ public static class Scenes
 			Make("Arch", checkpoint.transform);
 			Fill(checkpoint.GetComponent<CheckPointReward>(), 2);
 		}
+		foreach (float x in new[] { -7f, 7f })
+		{
+			// CarController stops steering left into a "RightWall" and right into a "LeftWall".
+			GameObject wall = Make(x < 0 ? "WallLeft" : "WallRight", piece.transform, typeof(BoxCollider));
+			wall.tag = x < 0 ? "RightWall" : "LeftWall";
+			wall.transform.localPosition = new Vector3(x, 0, 0);
+			wall.GetComponent<BoxCollider>().size = new Vector3(1, 2, 100);
+		}
 		if (index == 3) Trigger("Tunnel", piece.transform, new Vector3(14, 8, 100), typeof(Rigidbody), typeof(TunnelScript)).GetComponent<Rigidbody>().isKinematic = true;
 		if (index == 4) Trigger("CurveMarker", piece.transform, new Vector3(12, 4, 1), typeof(CurveRoadIndex));
 		return piece;
@@ -296,16 +330,29 @@ public static class Scenes
 		{
 			CollectableControl control = Make("Collectables", group.transform, typeof(CollectableControl)).GetComponent<CollectableControl>();
 			control.lanes = laneMarks;
-			control.collectables = Enumerable.Range(0, Math.Max(collectables, 1)).Select(i =>
+			GameObject Pickup(int i)
 			{
 				GameObject pickup = level == 4 ? Trigger("BoosterTruck", control.transform, new Vector3(3, 3, 8), typeof(CarChanging))
 					: Trigger("Collectable" + i, control.transform, new Vector3(2, 2, 2), typeof(Collectable));
 				Make("Glow", pickup.transform);
-				if (level == 4) Fill(pickup.GetComponent<CarChanging>(), 2).isChangeCamera = true;
-				else Fill(pickup.GetComponent<Collectable>()).level = level;
+				if (level == 4)
+				{
+					// Picked up, the truck on the road gives way to the car's own shield truck.
+					pickup.GetComponent<CarChanging>().deactivator = new[] { pickup };
+					Fill(pickup.GetComponent<CarChanging>(), 2).isChangeCamera = true;
+				}
+				else
+				{
+					Collectable letter = Fill(pickup.GetComponent<Collectable>());
+					letter.level = level;
+					letter.isRealign = level != 11;
+				}
 				pickup.SetActive(false);
 				return pickup;
-			}).ToArray();
+			}
+			// A daily event's letters are each their own; a level's one pickup comes back as the next.
+			control.collectables = dailyEvent > 0 ? Enumerable.Range(0, collectables).Select(Pickup).ToArray()
+				: Enumerable.Repeat(Pickup(0), Math.Max(collectables, 1)).ToArray();
 		}
 		if (level == 6 || level == 15 || level == 2)
 		{

@@ -526,9 +526,9 @@ public class CarController : MonoBehaviour
 	void applySteering()
 	{
 
-		// Without a nav button held or tilt active, steer input is dropped here, and that includes
-		// the steering wheel.
-		if (!leftNavigation.pressing && !rightNavigation.pressing && gyroInput == 0)
+		// Without a nav button held, tilt active or the steering wheel turned, steer input is dropped
+		// here.
+		if (!leftNavigation.pressing && !rightNavigation.pressing && gyroInput == 0 && steeringWheelInput == 0)
 		{
 			steerInput = 0;
 		}

@@ -14,6 +14,8 @@ public class CarStats : MonoBehaviour {
 	public GameObject shieldTruck;
 	public GameObject shieldParticle;
 	public GameObject[] deactiveMesh;
+	// Where the hood view's camera sits.
+	public Transform hoodCam;
 	public Text BackNo;
 	public Text text_;
 

@@ -239,6 +239,7 @@ public class General : MonoBehaviour
             }
 
             ISPaused = true;
+            Time.timeScale = 0f;
             pauseCount++;
             
         }
@@ -281,6 +282,7 @@ public class General : MonoBehaviour
             }
         }
         ISPaused = false;
+        Time.timeScale = 1f;
     }
     public void QuitGameYes()
     {

@@ -21,6 +21,7 @@ public class HR_GamePlayHandler : MonoBehaviour {
 	/// </summary>
 	public static int highwayNumber;
 
+	// The race scene's own: day in DesertDay and SnowDay, night in DesertNight and SnowNight.
 	public enum DayOrNight { Day, Night }
 	public DayOrNight dayOrNight;
 
@@ -40,9 +41,9 @@ public class HR_GamePlayHandler : MonoBehaviour {
 
 	void Awake () {
 		_instance = this;
-		dayOrNight = MenuScript.day ? DayOrNight.Day : DayOrNight.Night;
 		mode = (Mode)PlayerPrefs.GetInt ("SelectedModeIndex");
 		player = Instantiate (selectableCars [MenuScript.selectedCar], spawnLocation.position, spawnLocation.rotation);
+		SmoothFollow.hoodCam = player.GetComponent<CarStats> ().hoodCam;
 	}
 
 	IEnumerator Start () {

@@ -40,5 +40,53 @@ public class ControlTests : GameTest
 		Do("up SteeringWheel");
 		Wait(1f);
 		Assert.Equal(0f, wheel.input, 2);
+		Assert.True(Player.transform.position.x > 2f);
+	}
+
+	[Fact]
+	public void HoldingLeftStopsTheCarAtTheWall()
+	{
+		StartFreePlay(0);
+		ClearTraffic();
+		Do("down Gas");
+		Do("down Left");
+		Wait(3f);
+		Assert.InRange(Player.transform.position.x, -5.6f, -5.45f);
+	}
+
+	[Fact]
+	public void TheHoodViewFollowsTheCarsHood()
+	{
+		StartFreePlay(0);
+		ClearTraffic();
+		Do("down Gas");
+		Do("tap Camera ChangeCamera");
+		Do("tap Camera ChangeCamera");
+		Wait(1f);
+		Transform hood = Player.GetComponent<CarStats>().hoodCam;
+		Vector3 first = hood.position;
+		Assert.Equal(first, Find("Camera").transform.position);
+		Wait(1f);
+		Assert.Equal(hood.position, Find("Camera").transform.position);
+		Assert.True(hood.position.z > first.z + 5f);
+	}
+
+	[Fact]
+	public void PauseStopsTheRaceAndResumeGoesOn()
+	{
+		StartFreePlay(2);
+		ClearTraffic();
+		Do("down Gas");
+		Wait(2f);
+		Do("tap General PauseGame");
+		Vector3 position = Player.transform.position;
+		float timeLeft = Handler.timeLeft;
+		Wait(10f);
+		Assert.Equal(position, Player.transform.position);
+		Assert.Equal(timeLeft, Handler.timeLeft);
+		Do("tap General Resume");
+		Wait(1f);
+		Assert.True(Player.transform.position.z > position.z + 10f);
+		Assert.True(Handler.timeLeft < timeLeft);
 	}
 }

@@ -16,6 +16,7 @@ public class MenuTests : GameTest
 		Program.Main();
 		Assert.Contains("> 2 Main", output.ToString());
 		Assert.Contains("> Currency = 500", output.ToString());
+		Assert.Contains("\"Currency\":\"i:500\"", File.ReadAllText(Path.Combine(Application.persistentDataPath, "playerprefs.json")));
 	}
 
 	[Fact]
@@ -92,6 +93,39 @@ public class MenuTests : GameTest
 		Assert.True(Find<Button>("dailyRewardDays0").interactable);
 		Assert.False(Find<Button>("dailyRewardDays1").interactable);
 		Assert.False(Find<Button>("fullUnlockButon").interactable);
+	}
+
+	[Fact]
+	public void APaintBoughtInTheGarageIsKept()
+	{
+		Do("tap Menu GarageButton");
+		Do("tap Menu paintCarButton");
+		Assert.True(Find("colorPanel").activeSelf);
+		Do("tap Menu changeCarColor 3");
+		Assert.True(Find("ColorBuyBtn").activeSelf);
+		Do("tap Menu ClickBuyCarColor");
+		Assert.Equal("101000", PlayerPrefs.GetString("CarColor1"));
+		Assert.False(Find("carColorText12").activeSelf);
+		Assert.True(Find("carColorText13").activeSelf);
+	}
+
+	[Fact]
+	public void AnUpgradeStopsAtItsLastLevel()
+	{
+		Do("tap Menu GarageButton");
+		for (int i = 0; i < 6; i++) Do("tap Menu turbineUpgradation");
+		Assert.Equal(5, PlayerPrefs.GetInt("Car1Turbine"));
+		Do("tap Menu GarageBacktoMainButton");
+		Do("tap Menu GarageButton");
+		Assert.Equal("1000", Find<Text>("TurbinePrice").text);
+	}
+
+	[Fact]
+	public void DraggingTheTurntableTurnsIt()
+	{
+		Do("mousedrag Turntable 10");
+		Wait(2f);
+		Assert.InRange(Find("Turntable").transform.eulerAngles.y, 300f, 359f);
 	}
 
 	[Fact]

@@ -106,6 +106,14 @@ public class RaceTests : GameTest
 	}
 
 	[Fact]
+	public void DayOrNightIsTheRaceScenesOwn()
+	{
+		Do("tap Environment desertDay");
+		Wait(1f);
+		Assert.Equal(HR_GamePlayHandler.DayOrNight.Day, HR_GamePlayHandler.Instance.dayOrNight);
+	}
+
+	[Fact]
 	public void TheGaragesNumberPlateShowsOnTheCar()
 	{
 		Do("tap Menu GarageButton");

@@ -1,6 +1,7 @@
 // Stand-in for the engine's physics: rigid bodies moved by velocity and forces on the fixed step,
 // wheels that push their body, axis-aligned box colliders with trigger and collision messages, and
-// ray casts. No gravity, no turned boxes, no solver.
+// ray casts. No gravity, no turned boxes; the only solving is a solid box with no body holding a
+// moving one out.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -154,6 +155,18 @@ namespace UnityEngine
 				}
 			foreach (var pair in touching.Where(p => !now.Contains(p) && Live(p.Item1) && Live(p.Item2)).ToList()) Message(pair, "Exit", pair.Item1.bounds, pair.Item2.bounds);
 			touching = now;
+			foreach (var pair in now) { HoldOut(pair.Item1, pair.Item2); HoldOut(pair.Item2, pair.Item1); }
+		}
+
+		/// <summary>A solid box with no body stops a moving one: it is pushed back along the shallower of x and z, still touching.</summary>
+		static void HoldOut(Collider moving, Collider wall)
+		{
+			Rigidbody rb = moving.attachedRigidbody;
+			if (moving.isTrigger || wall.isTrigger || wall.attachedRigidbody != null || rb == null || rb.isKinematic) return;
+			Bounds a = moving.bounds, b = wall.bounds;
+			float dx = Math.Min(a.max.x - b.min.x, b.max.x - a.min.x), dz = Math.Min(a.max.z - b.min.z, b.max.z - a.min.z);
+			float depth = Math.Min(dx, dz) - 0.01f, side = (dx <= dz ? a.center.x < b.center.x : a.center.z < b.center.z) ? -1f : 1f;
+			if (depth > 0f) rb.transform.position += (dx <= dz ? Vector3.right : Vector3.forward) * (side * depth);
 		}
 
 		static void Message(Tuple<Collider, Collider> pair, string phase, Bounds a, Bounds b)

@@ -1,0 +1,75 @@
+using UnityEngine;
+using Xunit;
+
+public class LevelTests : GameTest
+{
+	/// <summary>From the menu to level n, through the countdown, with the road cleared and the gas held.</summary>
+	static void StartLevel(int level)
+	{
+		Do("tap Menu SelectLevel " + (level - 1));
+		Do("tap Menu selectEnvironment 0");
+		Do("tap Menu selectFreeTrafficMode 0");
+		Wait(4f);
+		ClearTraffic();
+		Do("down Gas");
+	}
+
+	[Fact]
+	public void TheBoosterTrucksShieldWinsLevelFourAfterFourHits()
+	{
+		StartLevel(4);
+		Wait(3f);
+		GameObject booster = Find("BoosterTruck");
+		Player.transform.position = booster.transform.position - new Vector3(0, 0, 20);
+		Wait(1f);
+		Assert.False(booster.activeSelf);
+		Assert.True(Player.GetComponent<CarStats>().shieldTruck.activeSelf);
+		for (int hit = 1; hit <= 4; hit++)
+		{
+			PlaceTraffic(0f, 12f);
+			Wait(1f);
+			Assert.Equal(hit, CollectableControl.instance.shieldCar);
+		}
+		Wait(1.5f);
+		Assert.True(General.levelComplete);
+		Assert.False(General.gameOver);
+	}
+
+	[Fact]
+	public void LevelNineIsARaceAgainstTheClockThatCheckpointsExtend()
+	{
+		StartLevel(9);
+		Wait(6f);
+		Assert.Equal(1, LevelChallange.instance.checkpointIndex);
+		Assert.True(LevelChallange.instance.levelTime > 20f);
+		Wait(60f);
+		Assert.Equal(7, LevelChallange.instance.checkpointIndex);
+		Assert.True(General.levelComplete);
+		Assert.False(General.gameOver);
+	}
+
+	[Fact]
+	public void LevelNineIsLostWhenTheTimeRunsOut()
+	{
+		StartLevel(9);
+		Wait(1f);
+		Do("up Gas");
+		Do("down Brake");
+		Wait(25f);
+		Assert.Equal(0, LevelChallange.instance.checkpointIndex);
+		Assert.True(General.gameOver);
+		Assert.False(General.levelComplete);
+	}
+
+	[Fact]
+	public void AMissedLetterComesBackAhead()
+	{
+		StartLevel(1);
+		Wait(3f);
+		GameObject letter = CollectableControl.instance.collectables[0];
+		Player.transform.position = new Vector3(1.5f, 0, letter.transform.position.z + 40);
+		Wait(0.5f);
+		Assert.True(letter.transform.position.z > Player.transform.position.z + 300f);
+		Assert.Equal(0, CollectableControl.CountCollect);
+	}
+}
