@@ -221,10 +221,9 @@ public static class Scenes
 
 		LevelChallange challenge = Add<LevelChallange>("LevelChallange");
 		challenge.trafficControler = traffic;
-		// Level 9's clock: its start, what each checkpoint adds, and the checkpoint that wins.
-		challenge.levelTime = 20f;
-		challenge.checkpointTime = 6f;
-		challenge.levelCheckPoint = 7f;
+		// Level 9's clock and what each road checkpoint adds to a level's clock.
+		challenge.levelTime = 50f;
+		challenge.checkpointTime = 2f;
 		challenge.levels = Enumerable.Range(0, 16).Select(i => LevelPieces("Level" + i, i, 0, challenge.transform)).ToArray();
 		challenge.DailyEvents = Enumerable.Range(1, 5).Select(i => LevelPieces("Event" + i, 0, i, challenge.transform)).ToArray();
 	}
@@ -235,7 +234,8 @@ public static class Scenes
 		car.tag = "Player";
 		Rigidbody rb = car.GetComponent<Rigidbody>();
 		rb.mass = 1200;
-		car.GetComponent<BoxCollider>().size = new Vector3(2, 1.5f, 4.5f);
+		// The trigger reaches as far to each side as the side rays (RayRightDis), so a car they see is entered and left.
+		car.GetComponent<BoxCollider>().size = new Vector3(3, 1.5f, 4.5f);
 		car.GetComponent<BoxCollider>().isTrigger = true;
 		GameObject body = Make("Body", car.transform, typeof(BoxCollider));
 		body.tag = "Player2";

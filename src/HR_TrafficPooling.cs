@@ -30,6 +30,10 @@ public class HR_TrafficPooling : MonoBehaviour {
 			cars.Add (car.GetComponent<HR_TrafficCar> ());
 			reAlign (cars [cars.Count - 1], minimumDistance);
 		}
+		while (cars.Count > density) {
+			Destroy (cars [cars.Count - 1].gameObject);
+			cars.RemoveAt (cars.Count - 1);
+		}
 		foreach (HR_TrafficCar car in cars) {
 			float z = car.transform.position.z - player.position.z;
 			if (z < -30f || z > maximumDistance + 100f)

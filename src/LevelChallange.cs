@@ -266,7 +266,7 @@ public class LevelChallange : MonoBehaviour {
 					                 .ToString();
 				levelTime -= Time.deltaTime;
 				timerTxt.text = levelTime.ToString("F1");
-				// Only the timer is checked here; a win comes through checkPointReward.
+				// Only the timer is checked here; a win comes with the last pickup (showNextCollectable).
 				if (levelTime < 0 && checkpointIndex != levelCheckPoint) {
 					callLevelFail();
 				}

@@ -55,6 +55,20 @@ public class ControlTests : GameTest
 	}
 
 	[Fact]
+	public void SteeringComesBackOnceTheCarBesideHasPassed()
+	{
+		StartFreePlay(0);
+		ClearTraffic();
+		Do("down Gas");
+		Wait(3f);
+		PlaceTraffic(-2.2f, 10f);
+		Wait(2f);
+		Do("down Left");
+		Wait(0.5f);
+		Assert.True(Player.transform.position.x < 0f);
+	}
+
+	[Fact]
 	public void TheHoodViewFollowsTheCarsHood()
 	{
 		StartFreePlay(0);

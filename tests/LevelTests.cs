@@ -3,13 +3,19 @@ using Xunit;
 
 public class LevelTests : GameTest
 {
-	/// <summary>From the menu to level n, through the countdown, with the road cleared and the gas held.</summary>
-	static void StartLevel(int level)
+	/// <summary>From the menu to level n, through the countdown.</summary>
+	static void OpenLevel(int level)
 	{
 		Do("tap Menu SelectLevel " + (level - 1));
 		Do("tap Menu selectEnvironment 0");
 		Do("tap Menu selectFreeTrafficMode 0");
 		Wait(4f);
+	}
+
+	/// <summary>Level n with the road cleared and the gas held.</summary>
+	static void StartLevel(int level)
+	{
+		OpenLevel(level);
 		ClearTraffic();
 		Do("down Gas");
 	}
@@ -36,29 +42,57 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
-	public void LevelNineIsARaceAgainstTheClockThatCheckpointsExtend()
+	public void LevelNineIsWonByItsSevenPickupsBeforeTheClockRunsOut()
 	{
 		StartLevel(9);
-		Wait(6f);
-		Assert.Equal(1, LevelChallange.instance.checkpointIndex);
-		Assert.True(LevelChallange.instance.levelTime > 20f);
+		Do("down Left");
 		Wait(60f);
-		Assert.Equal(7, LevelChallange.instance.checkpointIndex);
+		Assert.Equal(6, CollectableControl.CountCollect);
+		Assert.True(Player.transform.position.z > CollectableControl.instance.collectables[6].transform.position.z - 5f);
 		Assert.True(General.levelComplete);
 		Assert.False(General.gameOver);
+		Assert.True(LevelChallange.instance.levelTime > 0f);
 	}
 
 	[Fact]
 	public void LevelNineIsLostWhenTheTimeRunsOut()
 	{
 		StartLevel(9);
-		Wait(1f);
+		Wait(8f);
 		Do("up Gas");
 		Do("down Brake");
-		Wait(25f);
-		Assert.Equal(0, LevelChallange.instance.checkpointIndex);
+		Wait(60f);
+		Assert.Equal(1, LevelChallange.instance.checkpointIndex);
 		Assert.True(General.gameOver);
 		Assert.False(General.levelComplete);
+	}
+
+	[Fact]
+	public void LevelTenIsWonWhenItsWrongWayCountdownRunsOut()
+	{
+		StartLevel(10);
+		Do("down Left");
+		Wait(60f);
+		Assert.True(LevelChallange.instance.checkpointIndex > 0);
+		Assert.True(General.levelComplete);
+		Assert.False(General.gameOver);
+	}
+
+	[Fact]
+	public void NoLevelEndsAtARoadCheckpoint()
+	{
+		StartLevel(3);
+		Wait(50f);
+		Assert.True(Player.transform.position.z > 2200f);
+		Assert.True(LevelChallange.instance.checkpointIndex >= 7);
+		Assert.False(General.levelComplete || General.gameOver);
+	}
+
+	[Fact]
+	public void LevelFourteenRunsWithLighterTraffic()
+	{
+		OpenLevel(14);
+		Assert.Equal(10, Object.FindObjectsOfType<HR_TrafficCar>().Length);
 	}
 
 	[Fact]

@@ -1,7 +1,7 @@
 // Stand-in for the engine's physics: rigid bodies moved by velocity and forces on the fixed step,
 // wheels that push their body, axis-aligned box colliders with trigger and collision messages, and
 // ray casts. No gravity, no turned boxes; the only solving is a solid box with no body holding a
-// moving one out.
+// moving one out, and wheels keeping their body on the road.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -135,6 +135,8 @@ namespace UnityEngine
 			rb.angularVelocity = (rb.angularVelocity + rb.angularAcceleration * dt) * Mathf.Clamp01(1f - rb.angularDrag * dt);
 			rb.acceleration = rb.angularAcceleration = Vector3.zero;
 			rb.transform.position += rb.velocity * dt;
+			// With no gravity, the flat road at height 0 keeps a wheeled body on it.
+			if (wheels.Length > 0) rb.transform.position = new Vector3(rb.transform.position.x, 0f, rb.transform.position.z);
 			if (rb.angularVelocity.sqrMagnitude > 0f) rb.transform.rotation = Quaternion.Euler(rb.angularVelocity * (Mathf.Rad2Deg * dt)) * rb.transform.rotation;
 		}
 
