@@ -222,7 +222,7 @@ public static class Scenes
 		LevelChallange challenge = Add<LevelChallange>("LevelChallange");
 		challenge.trafficControler = traffic;
 		// Level 9's clock and what each road checkpoint adds to a level's clock.
-		challenge.levelTime = 50f;
+		challenge.levelTime = 90f;
 		challenge.checkpointTime = 2f;
 		challenge.levels = Enumerable.Range(0, 16).Select(i => LevelPieces("Level" + i, i, 0, challenge.transform)).ToArray();
 		challenge.DailyEvents = Enumerable.Range(1, 5).Select(i => LevelPieces("Event" + i, 0, i, challenge.transform)).ToArray();

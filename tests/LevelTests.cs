@@ -61,7 +61,7 @@ public class LevelTests : GameTest
 		Wait(8f);
 		Do("up Gas");
 		Do("down Brake");
-		Wait(60f);
+		Wait(90f);
 		Assert.Equal(1, LevelChallange.instance.checkpointIndex);
 		Assert.True(General.gameOver);
 		Assert.False(General.levelComplete);
