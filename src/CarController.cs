@@ -683,13 +683,14 @@ public class CarController : MonoBehaviour
 	}
 	void cameraDampingFar()
 	{
+		// Each step stops at the target, so the view settles on it exactly.
 		if (SmoothFollow.ins.FieldOfView > 65 - CamDampFar)
 		{
-			SmoothFollow.ins.FieldOfView -= 5 * Time.deltaTime;
+			SmoothFollow.ins.FieldOfView = Mathf.MoveTowards(SmoothFollow.ins.FieldOfView, 65 - CamDampFar, 5 * Time.deltaTime);
 		}
 		else if (SmoothFollow.ins.FieldOfView < 65 - CamDampFar)
 		{
-			SmoothFollow.ins.FieldOfView += 5 * Time.deltaTime;
+			SmoothFollow.ins.FieldOfView = Mathf.MoveTowards(SmoothFollow.ins.FieldOfView, 65 - CamDampFar, 5 * Time.deltaTime);
 		}
 		else
 		{

@@ -173,12 +173,12 @@ public class CarUpgradation : MonoBehaviour {
     /// <summary>
     /// Turns on the first currentValue markers. The price text shows getupgradePrice(currentValue),
     /// so level 2 shows 600. The table has six entries, so a currentValue above 5 throws. At level
-    /// 0 the price is looked up but nothing is written, and the text stays as it was.
+    /// 0 the text shows the first price.
     /// </summary>
     private void setUpgradeLevelUI(GameObject[] levels, int currentValue, GameObject Price) {
 
         if (currentValue == 0) {
-            getupgradePrice(currentValue);
+            Price.GetComponent<Text>().text = getupgradePrice(currentValue).ToString();
         }
         for (var i = 0; i < levels.Length; i++)
         {

@@ -68,19 +68,19 @@ public class ChasingCar : MonoBehaviour
                 }
                 if (AchiveTarget)
                 {
-                    // Fixed step per frame, not scaled by deltaTime, so the speed depends on frame
-                    // rate.
-                    transform.Translate(directionOfCharacter *0.7f, Space.World);
+                    // Steps are per frame at the game's 30 fps cap, scaled by deltaTime so the
+                    // speed is the same at any frame rate.
+                    transform.Translate(directionOfCharacter *0.7f * 30f * Time.deltaTime, Space.World);
                 }
                 else if (!AchiveTarget)
                 {
-                    transform.Translate(Vector3.forward * speed, Space.World);
+                    transform.Translate(Vector3.forward * speed * 30f * Time.deltaTime, Space.World);
                 }
 				if (Character.transform.position.z >= transform.position.z) {
 					AchiveTarget = false;
 				}
 
-				distance = Vector3.Distance (transform.position, directionOfCharacter);
+				distance = Vector3.Distance (transform.position, Character.transform.position);
 				float chasedistance = Character.transform.position.z - transform.position.z;
 
                 Distance.text = ((int)chasedistance + (" M")).ToString();

@@ -189,8 +189,8 @@ public class CheckRays : MonoBehaviour
                         }
                     }
                 }
-                // Runs on every forward hit, including hurdles and the player, so a non-traffic
-                // hit also restores thrustBackup here.
+                // Runs on every forward hit; any hit but traffic or the player restores
+                // thrustBackup here, so the player-ahead boost above stays.
                 if (hit.collider.gameObject.tag == "TrafficCar")
                 {
                     // Pushes the traffic car ahead into the left lane to clear the path.
@@ -199,7 +199,8 @@ public class CheckRays : MonoBehaviour
                 }
                 else
                 {
-                    gameObject.GetComponent<CarAi>().Thrust = gameObject.GetComponent<CarAi>().thrustBackup;
+                    if (hit.collider.tag != "Player")
+                        gameObject.GetComponent<CarAi>().Thrust = gameObject.GetComponent<CarAi>().thrustBackup;
                     if (canMove)
                     {
                         if (!movement)

@@ -47,9 +47,9 @@ public class CollectableControl : MonoBehaviour
 
 	public void positionedCollectable ()
 	{
-		// With any lanes assigned, lane is always 0; the random pick only runs when lanes is
-		// empty, which then fails indexing lanes.
-		if (lanes.Length < 1) {
+		// With lanes assigned, the pickup goes to a random one of the first three, as in
+		// reAlignCollectable.
+		if (lanes.Length >= 1) {
 			lane = UnityEngine.Random.Range (0, 3);
 		} else {
 			lane = 0;

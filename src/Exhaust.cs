@@ -49,8 +49,8 @@ public class Exhaust : MonoBehaviour {
 
 
 		// These checks run even while controls are locked, so they can still turn the flame off
-		// then.
-		if(CompleteNosoff)
+		// then; without a flame there is nothing to turn off.
+		if(flame && CompleteNosoff)
         {
 			subEmission.enabled = false;
 			subEmission.enabled = false;
@@ -58,7 +58,7 @@ public class Exhaust : MonoBehaviour {
 
 		}
 
-		if(!carController.canUseNos )
+		if(flame && !carController.canUseNos )
 		{
 			subEmission.enabled = false;
 			subEmission.enabled = false;

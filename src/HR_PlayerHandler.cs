@@ -267,12 +267,13 @@ public class HR_PlayerHandler : MonoBehaviour {
 				opposideDirectionCurrent += Time.deltaTime;
 				opposideDirectionTotal += Time.deltaTime;
 
-				// After 10 s the point is awarded and latched. The next wrong-way frame clears the
-				// latch and restarts the timer, so each further point needs another 10 s.
+				// After 10 s the point is awarded, latched and the timer restarted. The next
+				// wrong-way frame clears the latch, so each further point needs another 10 s.
 				if (timer_WrongWay >= 10 && !Isonce) {
 
 					wrongWayScore++;
 					Isonce = true;
+					timer_WrongWay = 0;
 				}
 
 

@@ -89,9 +89,9 @@ public class HR_Scoreboard : MonoBehaviour {
             + Mathf.Floor(players.opposideDirectionTotal * totalOppositeDirectionMP)+ puzzleCharacters * puzzleReward).ToString("F0");
         PlayerPrefs.SetInt ("Currency", PlayerPrefs.GetInt("Currency",0)+
 			Mathf.FloorToInt (Mathf.Floor(players.distance * totalDistanceMoneyMP)+players.nearMisses * totalNearMissMoneyMP + Mathf.Floor(players.highSpeedTotal * totalOverspeedMoneyMP)
-				+ puzzleCharacters * puzzleReward));
+				+ Mathf.Floor(players.opposideDirectionTotal * totalOppositeDirectionMP)+ puzzleCharacters * puzzleReward));
 		scoretemp = Mathf.FloorToInt (Mathf.Floor(players.distance * totalDistanceMoneyMP)+players.nearMisses * totalNearMissMoneyMP + Mathf.Floor(players.highSpeedTotal * totalOverspeedMoneyMP)
-			+ puzzleCharacters * puzzleReward);
+			+ Mathf.Floor(players.opposideDirectionTotal * totalOppositeDirectionMP)+ puzzleCharacters * puzzleReward);
 		// The saved combo total grows by maxCombo plus wrongWayScore each race.
 		comboCount.text = HR_PlayerHandler.Instance.maxCombo.ToString ("F0");
 		TotalCombo.text = HR_PlayerHandler.Instance.maxCombo.ToString ("F0");

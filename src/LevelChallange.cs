@@ -239,9 +239,8 @@ public class LevelChallange : MonoBehaviour {
 			}
 			else if (_level == 7) {
 				levelInfo.text = "完成" + (levelNearMiss - HR_PlayerHandler.Instance.nearMisses) + "次近身超车";
-				// Uses equality, so the win fires only on the exact count; a frame that jumps past
-				// 12 never completes.
-				if (HR_PlayerHandler.Instance.nearMisses == levelNearMiss) {
+				// A frame that jumps past 12 still completes.
+				if (HR_PlayerHandler.Instance.nearMisses >= levelNearMiss) {
 					callLevelComplete();
 				}
 			}
@@ -289,7 +288,7 @@ public class LevelChallange : MonoBehaviour {
 				levelTime -= Time.deltaTime;
 				levelInfo.text = "在" + levelTime.ToString("F0") + "时间内完成" +
 				                 (levelNearMiss - HR_PlayerHandler.Instance.nearMisses) + "次近身超车";
-				if (HR_PlayerHandler.Instance.nearMisses == levelNearMiss) {
+				if (HR_PlayerHandler.Instance.nearMisses >= levelNearMiss) {
 					callLevelComplete();
 				}
 				else if (levelTime < 0) {
@@ -316,7 +315,7 @@ public class LevelChallange : MonoBehaviour {
 			else if (_level == 15) {
 				levelInfo.text = "Collect " + (levelNearMiss - HR_PlayerHandler.Instance.nearMisses) +
 				                 " Near Miss before police chase you";
-				if (HR_PlayerHandler.Instance.nearMisses == levelNearMiss) {
+				if (HR_PlayerHandler.Instance.nearMisses >= levelNearMiss) {
 					callLevelComplete();
 				}
 			}

@@ -68,10 +68,14 @@ public class LevelManager : MonoBehaviour
 
         targetLabel2.text = targetLabel.text;
 
-        targetcloseCalls = handler.nearMisses;
-        targetspeed = handler.speed;
-        targetDistance = handler.distance;
-        targetpoints = handler.score;
+        // The targets follow the player handler once it has spawned.
+        if (handler)
+        {
+            targetcloseCalls = handler.nearMisses;
+            targetspeed = handler.speed;
+            targetDistance = handler.distance;
+            targetpoints = handler.score;
+        }
 
 
     }

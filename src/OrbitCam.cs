@@ -14,6 +14,7 @@ public class OrbitCam : MonoBehaviour {
 	public Transform target;
 
 	public static OrbitCam ins;
+	bool turning;
 
 	// Use this for initialization
 	void Start () {
@@ -25,10 +26,9 @@ public class OrbitCam : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	
-			if(Input.GetKeyDown(KeyCode.Space))
+			if(Input.GetKeyDown(KeyCode.Space) && !turning)
 		{
-						// Each press starts a new coroutine, so presses during a turn run side by
-						// side.
+						// A press during a turn is ignored, so each turn ends on a half-turn step.
 						StartCoroutine (Rotate (Vector3.up, 180, 1));
 		}
 	}
@@ -38,6 +38,7 @@ public class OrbitCam : MonoBehaviour {
 	IEnumerator Rotate(Vector3 axis, float angle, float duration = 1.0f)
 	{
 		
+		turning = true;
 		Quaternion from = transform.rotation;
 		Quaternion to = transform.rotation;
 		to *= Quaternion.Euler (axis * angle);
@@ -50,6 +51,7 @@ public class OrbitCam : MonoBehaviour {
 		}
 		// Snaps to the exact end rotation because the last lerp step stops short of 1.
 		transform.rotation = to;
+		turning = false;
 	}
 
 	public void OnChangeValue()

@@ -36,8 +36,7 @@ public class UpgradesDisplay : MonoBehaviour
 	
 	void Update () 
 	{
-		// Level 1 resets all level 2 to 5 markers; higher levels only switch on markers up to that
-		// level.
+		// Each level switches on the markers up to it and resets those above it.
 		switch (PlayerPrefs.GetInt ("CAR" + MenuScript.carcounter + "SPEEDLEVEL")) 
 		{
 		case 1:
@@ -50,18 +49,29 @@ public class UpgradesDisplay : MonoBehaviour
 			engineLV2PL.enabled = true;
 			engineLV2SP.enabled=false;
 			break;
-		// Level 2 leaves levels 3 to 5 untouched, so they rely on level 1 having cleared them.
 		case 2:
+			engineLV5PL.enabled = true;
+			engineLV5SP.enabled=false;
+			engineLV4PL.enabled = true;
+			engineLV4SP.enabled=false;
+			engineLV3PL.enabled = true;
+			engineLV3SP.enabled=false;
 			engineLV2PL.enabled = false;
 			engineLV2SP.enabled=true;
 			break;
 		case 3:
+			engineLV5PL.enabled = true;
+			engineLV5SP.enabled=false;
+			engineLV4PL.enabled = true;
+			engineLV4SP.enabled=false;
 			engineLV3PL.enabled = false;
 			engineLV3SP.enabled=true;
 			engineLV2PL.enabled = false;
 			engineLV2SP.enabled=true;
 			break;
 		case 4:
+			engineLV5PL.enabled = true;
+			engineLV5SP.enabled=false;
 			engineLV4PL.enabled = false;
 			engineLV4SP.enabled=true;
 			engineLV3PL.enabled = false;
@@ -94,16 +104,28 @@ public class UpgradesDisplay : MonoBehaviour
 			suspensionLV2SP.enabled=false;
 			break;
 		case 2:
+			suspensionLV5PL.enabled = true;
+			suspensionLV5SP.enabled=false;
+			suspensionLV4PL.enabled = true;
+			suspensionLV4SP.enabled=false;
+			suspensionLV3PL.enabled = true;
+			suspensionLV3SP.enabled=false;
 			suspensionLV2PL.enabled = false;
 			suspensionLV2SP.enabled=true;
 			break;
 		case 3:
+			suspensionLV5PL.enabled = true;
+			suspensionLV5SP.enabled=false;
+			suspensionLV4PL.enabled = true;
+			suspensionLV4SP.enabled=false;
 			suspensionLV3PL.enabled = false;
 			suspensionLV3SP.enabled=true;
 			suspensionLV2PL.enabled = false;
 			suspensionLV2SP.enabled=true;
 			break;
 		case 4:
+			suspensionLV5PL.enabled = true;
+			suspensionLV5SP.enabled=false;
 			suspensionLV4PL.enabled = false;
 			suspensionLV4SP.enabled=true;
 			suspensionLV3PL.enabled = false;
@@ -136,16 +158,28 @@ public class UpgradesDisplay : MonoBehaviour
 			brakesLV2SP.enabled=false;
 			break;
 		case 2:
+			brakesLV5PL.enabled = true;
+			brakesLV5SP.enabled=false;
+			brakesLV4PL.enabled = true;
+			brakesLV4SP.enabled=false;
+			brakesLV3PL.enabled = true;
+			brakesLV3SP.enabled=false;
 			brakesLV2PL.enabled = false;
 			brakesLV2SP.enabled=true;
 			break;
 		case 3:
+			brakesLV5PL.enabled = true;
+			brakesLV5SP.enabled=false;
+			brakesLV4PL.enabled = true;
+			brakesLV4SP.enabled=false;
 			brakesLV3PL.enabled = false;
 			brakesLV3SP.enabled=true;
 			brakesLV2PL.enabled = false;
 			brakesLV2SP.enabled=true;
 			break;
 		case 4:
+			brakesLV5PL.enabled = true;
+			brakesLV5SP.enabled=false;
 			brakesLV4PL.enabled = false;
 			brakesLV4SP.enabled=true;
 			brakesLV3PL.enabled = false;

@@ -359,14 +359,16 @@ public class MenuScript : MonoBehaviour
        if(PlayerPrefs.GetInt("StartDay")==currentDay){
 
       // On the same calendar day, the hours since "StarttHour" are added to the running total.
-      // Example: a start hour of 10 and a current hour of 14 add 4. "StarttHour" is not moved
-      // here, so calling this again on the same day adds the same gap again.
+      // Example: a start hour of 10 and a current hour of 14 add 4. "StarttHour" then moves to
+      // the current hour, so calling this again on the same day adds only the hours since.
       PlayerPrefs.SetInt("CurrentSpintTime",(PlayerPrefs.GetInt("CurrentSpintTime")+(currentHour-PlayerPrefs.GetInt("StarttHour"))));
+      PlayerPrefs.SetInt("StarttHour",currentHour);
        }else{
 
-      // The day difference compares only the day of the month. Example: the 31st followed by the
-      // 1st gives -30, which falls into the else branch below.
+      // The day difference compares only the day of the month; a start day in the month before
+      // adds that month's length. Example: the 31st of a 31-day month followed by the 1st gives 1.
       var dayDiff=currentDay-PlayerPrefs.GetInt("StartDay");
+      if(dayDiff<0) dayDiff+=System.DateTime.DaysInMonth(System.DateTime.Now.AddMonths(-1).Year,System.DateTime.Now.AddMonths(-1).Month);
       if(dayDiff==1){
 
           // Example for the next day: a start hour of 20 and a current hour of 9 give 9 + 24 - 20
@@ -390,8 +392,7 @@ public class MenuScript : MonoBehaviour
        }
        Debug.Log("Today Tart Time == "+PlayerPrefs.GetInt("StarttHour")+"Time SpintTotal = "+PlayerPrefs.GetInt("CurrentSpintTime"));
        // The total is split into 12-hour bands: up to 12 opens event 0, 13–24 opens 1, 25–36 opens
-       // 2, 37–48 opens 3, and 49–60 opens 4 and clears both counters so the cycle starts again.
-       // Above 60 no band matches, and cui stays at 0.
+       // 2, 37–48 opens 3, and above 48 opens 4 and clears both counters so the cycle starts again.
        if(12>=PlayerPrefs.GetInt("CurrentSpintTime")){
            cui=0;
           PlayerPrefs.SetInt("RemainingTime",11);
@@ -413,7 +414,7 @@ public class MenuScript : MonoBehaviour
           
             PlayerPrefs.SetInt("RemainingTime",48);
                
-           }else if(60>=PlayerPrefs.GetInt("CurrentSpintTime")){
+           }else{
                cui=4;
                
                PlayerPrefs.DeleteKey("SpintTime");
@@ -468,12 +469,13 @@ public class MenuScript : MonoBehaviour
         var min=System.DateTime.Now.Minute;
         var sec=System.DateTime.Now.Second;
 
-        // Example: with "RemainingTime" 24 and a total of 20 hours, 4 hours are shown. Minutes and
-        // seconds count down to the next full minute and hour of the wall clock. At 10 minutes and
-        // 15 seconds past the hour, the label shows 50 and 45.
+        // Example: with "RemainingTime" 24 and a total of 20 hours, 4 hours are left. Minutes and
+        // seconds count down to the next full minute and hour of the wall clock, and a started hour
+        // is taken off the hours. At 10 minutes and 15 seconds past the hour, the label shows 3, 50
+        // and 45.
         var hrs = PlayerPrefs.GetInt("RemainingTime")-PlayerPrefs.GetInt("CurrentSpintTime");
         sec=60-sec;
-        if(min == 60)
+        if(min != 0)
         {
             hrs--;
         }

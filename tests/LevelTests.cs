@@ -41,12 +41,25 @@ public class LevelTests : GameTest
 		Assert.False(General.gameOver);
 	}
 
+	/// <summary>Steers to the lane of the pickup to take next, as a player would: a key held as long as the gap asks, then straight on.</summary>
+	static void SteerToPickups(float seconds)
+	{
+		for (float t = 0; t < seconds; t += 1.5f)
+		{
+			float gap = CollectableControl.instance.collectables[CollectableControl.CountCollect].transform.position.x - Player.transform.position.x;
+			float hold = Mathf.Abs(gap) > 1f ? Mathf.Min(0.9f, 0.14f * Mathf.Abs(gap)) : 0f;
+			Do(gap < 0 ? "down Left" : "down Right");
+			Wait(hold);
+			Do(gap < 0 ? "up Left" : "up Right");
+			Wait(1.5f - hold);
+		}
+	}
+
 	[Fact]
 	public void LevelNineIsWonByItsSevenPickupsBeforeTheClockRunsOut()
 	{
 		StartLevel(9);
-		Do("down Left");
-		Wait(60f);
+		SteerToPickups(60f);
 		Assert.Equal(6, CollectableControl.CountCollect);
 		Assert.True(Player.transform.position.z > CollectableControl.instance.collectables[6].transform.position.z - 5f);
 		Assert.True(General.levelComplete);
@@ -105,5 +118,35 @@ public class LevelTests : GameTest
 		Wait(0.5f);
 		Assert.True(letter.transform.position.z > Player.transform.position.z + 300f);
 		Assert.Equal(0, CollectableControl.CountCollect);
+	}
+
+	[Fact]
+	public void LevelSevenIsWonByTwoNearMissesInOneFrame()
+	{
+		StartLevel(7);
+		Wait(3f);
+		Handler.nearMisses = 11;
+		PlaceTraffic(-2.2f, 30f);
+		PlaceTraffic(2.2f, 30f);
+		Wait(3f);
+		Assert.Equal(13, Handler.nearMisses);
+		Assert.True(General.levelComplete);
+	}
+
+	[Fact]
+	public void ThePoliceKeepsItsPaceAtAnyFrameRate()
+	{
+		StartLevel(6);
+		Wait(5f);
+		ChasingCar police = Find<ChasingCar>("Police");
+		Assert.True(police.challenged);
+		police.speed = 1f;
+		float z = police.transform.position.z;
+		Engine.Run(0.5f, 1f / 30f);
+		float at30 = police.transform.position.z - z;
+		police.speed = 1f;
+		z = police.transform.position.z;
+		Engine.Run(0.5f, 1f / 60f);
+		Assert.Equal(at30, police.transform.position.z - z, 0.5f);
 	}
 }

@@ -153,4 +153,54 @@ public class MenuTests : GameTest
 		Assert.True(Find("Police").activeSelf);
 		Assert.True(Find("Police").transform.position.z < Player.transform.position.z);
 	}
+
+	[Fact]
+	public void TheUpgradeMarksFollowTheCarShown()
+	{
+		PlayerPrefs.SetInt("CAR0SPEEDLEVEL", 5);
+		PlayerPrefs.SetInt("CAR1SPEEDLEVEL", 2);
+		Do("tap Menu GarageButton");
+		Wait(0.5f);
+		Assert.True(Find<Image>("engineLV5SP").enabled);
+		Do("tap Menu NextCarButton");
+		Wait(0.5f);
+		Assert.True(Find<Image>("engineLV2SP").enabled);
+		Assert.False(Find<Image>("engineLV3SP").enabled || Find<Image>("engineLV4SP").enabled || Find<Image>("engineLV5SP").enabled);
+	}
+
+	/// <summary>The events' play-time count as a visit on that day at that hour left it.</summary>
+	static void LastVisit(DateTime visit, int hours)
+	{
+		PlayerPrefs.SetInt("StarttHour", visit.Hour);
+		PlayerPrefs.SetInt("StartDay", visit.Day);
+		PlayerPrefs.SetInt("SpintTime", hours);
+		PlayerPrefs.SetInt("CurrentSpintTime", hours);
+	}
+
+	[Fact]
+	public void TheEventsCountEachHourOfPlayOnce()
+	{
+		int gap = Math.Min(DateTime.Now.Hour, 3);
+		LastVisit(DateTime.Now.AddHours(-gap), 0);
+		Do("tap Menu CheckRewardLocks");
+		Do("tap Menu CheckRewardLocks");
+		Assert.Equal(gap, PlayerPrefs.GetInt("CurrentSpintTime"));
+	}
+
+	[Fact]
+	public void PlayPastTheLastBandOpensTheLastEventAndStartsAgain()
+	{
+		LastVisit(DateTime.Now, 70);
+		Do("tap Menu CheckRewardLocks");
+		Assert.Equal(4, MenuScript.currentevent);
+		Assert.False(PlayerPrefs.HasKey("CurrentSpintTime"));
+	}
+
+	[Fact]
+	public void AVisitLastMonthCountsTheDaysSince()
+	{
+		LastVisit(new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1).AddDays(-1).AddHours(DateTime.Now.Hour), 0);
+		Do("tap Menu CheckRewardLocks");
+		Assert.NotEqual(0, MenuScript.currentevent);
+	}
 }

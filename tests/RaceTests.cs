@@ -124,4 +124,38 @@ public class RaceTests : GameTest
 		Assert.Equal("RACE 1", Player.GetComponent<CarStats>().BackNo.text);
 		Assert.Equal("RACE 1", Player.GetComponent<CarStats>().text_.text);
 	}
+
+	[Fact]
+	public void LettingGoOfTheGasSettlesTheViewAndStopsTheCameraRepeater()
+	{
+		StartFreePlay(0);
+		ClearTraffic();
+		Do("down Gas");
+		Wait(0.5f);
+		Do("up Gas");
+		Wait(0.2f);
+		Do("down Gas");
+		Wait(3f);
+		Assert.True(SmoothFollow.ins.FieldOfView > 65f);
+		Do("up Gas");
+		Engine.Run(2f, 1f / 50f);
+		Assert.Equal(65f, SmoothFollow.ins.FieldOfView);
+		Assert.False(Player.GetComponent<CarController>().IsInvoking("cameraDampingFar"));
+	}
+
+	[Fact]
+	public void TheScoreboardPaysTheWrongWayMoneyItShows()
+	{
+		StartFreePlay(1);
+		ClearTraffic();
+		Do("down Gas");
+		Do("down Left");
+		Wait(1f);
+		Do("up Left");
+		Wait(3f);
+		Handler.distance = 0.99f;
+		Wait(6f);
+		Assert.NotEqual("0", Find<UnityEngine.UI.Text>("totalOppositeDirectionMoney").text);
+		Assert.Equal(Find<UnityEngine.UI.Text>("totalMoney").text, PlayerPrefs.GetInt("Currency").ToString());
+	}
 }
