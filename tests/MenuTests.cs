@@ -168,7 +168,7 @@ public class MenuTests : GameTest
 		Assert.False(Find<Image>("engineLV3SP").enabled || Find<Image>("engineLV4SP").enabled || Find<Image>("engineLV5SP").enabled);
 	}
 
-	/// <summary>The events' play-time count as a visit on that day at that hour left it.</summary>
+	/// <summary>The events' play-time count as a visit at that day and hour left it, with that many hours counted.</summary>
 	static void LastVisit(DateTime visit, int hours)
 	{
 		PlayerPrefs.SetInt("StarttHour", visit.Hour);
