@@ -6,7 +6,7 @@ using UnityEngine.UI;
 
 public class CarController : MonoBehaviour
 {
-	public static bool GameSatart = true;
+	public static bool GameStart = true;
 	//DECLARATIONS
 	//NOTE: Use float directly instead of int for not making stepped change in gas and steer
 
@@ -91,15 +91,15 @@ public class CarController : MonoBehaviour
 	public ParticleSystem particles, wheelSmoke;
 	int maximumContactSparkle = 2;
 
-	List<ParticleSystem> contactSparkeList = new List<ParticleSystem>();
+	List<ParticleSystem> contactSparkleList = new List<ParticleSystem>();
 
 	void Start()
 	{
 		ins = this;
 		ishit = true;
 		// Control stays off after spawning. FixedUpdate turns it on at the first gas press once
-		// GameSatart is true, and gasControlOnce keeps that hand-off to a single time.
-		GameSatart=canControl = false;
+		// GameStart is true, and gasControlOnce keeps that hand-off to a single time.
+		GameStart=canControl = false;
 		
 		playerSpeed = 0;
 		moveSpeedTemp = 0;
@@ -233,15 +233,15 @@ public class CarController : MonoBehaviour
 			WheelRRtrans.Rotate(WheelRR.rpm / 60 * 360 * Time.deltaTime, 0, 0);
 
 			// Wheel Transform
-			Vector3 antiRot = WheelFLtrans.localEulerAngles;
-			Vector3 rhotZ = WheelFRtrans.localEulerAngles;
+			Vector3 leftWheelAngles = WheelFLtrans.localEulerAngles;
+			Vector3 rightWheelAngles = WheelFRtrans.localEulerAngles;
 
 			// The visual steer angle of the front wheel models is limited to plus or minus 10
 			// degrees, offset by each model's current z angle.
-			antiRot.y = Mathf.Clamp((steerInput * zRotationSpeed * zRotation * 2), -10, 10) - WheelFLtrans.localEulerAngles.z; 
-			WheelFLtrans.localEulerAngles = antiRot;
-			rhotZ.y = Mathf.Clamp((steerInput * zRotationSpeed * zRotation * 2), -10, 10) - WheelFRtrans.localEulerAngles.z;
-			WheelFRtrans.localEulerAngles = rhotZ;
+			leftWheelAngles.y = Mathf.Clamp((steerInput * zRotationSpeed * zRotation * 2), -10, 10) - WheelFLtrans.localEulerAngles.z; 
+			WheelFLtrans.localEulerAngles = leftWheelAngles;
+			rightWheelAngles.y = Mathf.Clamp((steerInput * zRotationSpeed * zRotation * 2), -10, 10) - WheelFRtrans.localEulerAngles.z;
+			WheelFRtrans.localEulerAngles = rightWheelAngles;
 
 			NOS();
 
@@ -264,7 +264,7 @@ public class CarController : MonoBehaviour
 			ApplyEngineSound(WheelFL.motorTorque);
 		}
 
-		else if (gasButton.pressing && GameSatart && !gasControlOnce)
+		else if (gasButton.pressing && GameStart && !gasControlOnce)
 		{
 			canControl = true;
 			gasControlOnce=true;
@@ -664,7 +664,7 @@ public class CarController : MonoBehaviour
 		}
 	}
 
-	void GassCamDamp()
+	void GasCamDamp()
 	{
 		CancelInvoke("cameraDampingFar");
 		CancelInvoke("cameraDampingNear");
@@ -1249,17 +1249,17 @@ public class CarController : MonoBehaviour
 	/// </summary>
 	void enableParticle(Vector3 contactPoint)
 	{
-		for (int i = 0; i < contactSparkeList.Count; i++)
+		for (int i = 0; i < contactSparkleList.Count; i++)
 		{
-			if (contactSparkeList[i].gameObject.activeInHierarchy)
+			if (contactSparkleList[i].gameObject.activeInHierarchy)
 			{
 				return;
 			}
 			else
 			{
-				contactSparkeList[i].transform.position = contactPoint;
-				contactSparkeList[i].gameObject.SetActive(true);
-				contactSparkeList[i].Play();
+				contactSparkleList[i].transform.position = contactPoint;
+				contactSparkleList[i].gameObject.SetActive(true);
+				contactSparkleList[i].Play();
 			}
 		}
 	}
@@ -1267,11 +1267,11 @@ public class CarController : MonoBehaviour
 	void disableParticle()
 	{
 
-		for (int i = 0; i < contactSparkeList.Count; i++)
+		for (int i = 0; i < contactSparkleList.Count; i++)
 		{
-			if (contactSparkeList[i].gameObject.activeInHierarchy)
+			if (contactSparkleList[i].gameObject.activeInHierarchy)
 			{
-				contactSparkeList[i].gameObject.SetActive(false);
+				contactSparkleList[i].gameObject.SetActive(false);
 			}
 		}
 	}
@@ -1284,10 +1284,10 @@ public class CarController : MonoBehaviour
 			// and starting hidden.
 			for(int i=0;i<maximumContactSparkle;i++)
 			{
-				GameObject ins = Instantiate(particles.gameObject, transform.position, Quaternion.identity);
-				ins.transform.SetParent(gameObject.transform);
-				ins.SetActive(false);
-				contactSparkeList.Add(ins.GetComponent<ParticleSystem>());
+				GameObject spark = Instantiate(particles.gameObject, transform.position, Quaternion.identity);
+				spark.transform.SetParent(gameObject.transform);
+				spark.SetActive(false);
+				contactSparkleList.Add(spark.GetComponent<ParticleSystem>());
 			}
 		}
 	}

@@ -222,7 +222,7 @@ public class General : MonoBehaviour
         CWSDK.CWSDKManager.Instance.ShowNativeInterstitial();
         CWSDK.CWSDKManager.Instance.HideHelperBanner();
        
-        if (CarController.GameSatart == true)
+        if (CarController.GameStart == true)
         {
             playClickSound();
             AudioSource[] sounds = FindObjectsOfType(typeof(AudioSource)) as AudioSource[];

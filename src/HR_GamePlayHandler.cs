@@ -49,7 +49,7 @@ public class HR_GamePlayHandler : MonoBehaviour {
 	IEnumerator Start () {
 		yield return new WaitForSeconds (countdown);
 		gameStarted = true;
-		CarController.GameSatart = true;
+		CarController.GameStart = true;
 	}
 
 	public void reSetTrafficMode () {

@@ -92,7 +92,7 @@ public class SmoothFollow : MonoBehaviour
     {
         // Cycles views 0, 1, 2; locked during tunnels, before the race starts and in levels 4 and
         // 11. View 2 keeps the previous distance and height.
-        if (isChangeCamera && CarController.GameSatart && LevelChallange._level != 11 && LevelChallange._level != 4)
+        if (isChangeCamera && CarController.GameStart && LevelChallange._level != 11 && LevelChallange._level != 4)
         {
             currentCamera++;
             if (currentCamera > 2)

@@ -18,7 +18,7 @@ public class RaceTests : GameTest
 		Assert.Equal("Player2(Clone)", Player.name);
 		Assert.False(HR_GamePlayHandler.Instance.gameStarted);
 		Wait(3f);
-		Assert.True(CarController.GameSatart);
+		Assert.True(CarController.GameStart);
 		Assert.False(CarController.canControl);
 		ClearTraffic();
 		Do("down Gas");
