@@ -38,12 +38,12 @@ public class HR_PlayerHandler : MonoBehaviour {
     // Total high speed time.
     internal float highSpeedTotal;
     // Current wrong way time.
-    internal float opposideDirectionCurrent;
+    internal float oppositeDirectionCurrent;
     // Total wrong way time.
-    internal float opposideDirectionTotal;
+    internal float oppositeDirectionTotal;
     // Level time after a countdown.
     [HideInInspector]	public float levelTime;
-    private int temp;
+    private int laneChangeRequests;
     private Vector3 previousPosition;
     int Collide= 1000000000;
     private string currentTrafficCarNameLeft;
@@ -68,7 +68,7 @@ public class HR_PlayerHandler : MonoBehaviour {
     /// Stays true until ChangeLanes has issued 15 lane-change requests or the game ends; Update
     /// calls ChangeLanes only while it is true.
     /// </summary>
-    bool fist = true;
+    bool changeTrafficLanes = true;
     // Speed normalizer.
     private Coroutine speedRoutine;
     /// <summary>
@@ -118,9 +118,9 @@ public class HR_PlayerHandler : MonoBehaviour {
 
 	}
 	/// <summary>
-	/// Asks every traffic car not already changing lanes to change. temp is never reset, so
-	/// requests add up across calls; once 15 have been issued, fist goes false and Update stops
-	/// calling this.
+	/// Asks every traffic car not already changing lanes to change. laneChangeRequests is never
+	/// reset, so requests add up across calls; once 15 have been issued, changeTrafficLanes goes
+	/// false and Update stops calling this.
 	/// </summary>
 	void ChangeLanes()
 	{
@@ -132,13 +132,13 @@ public class HR_PlayerHandler : MonoBehaviour {
             if (trafficCar[i].changingLanes == false)
             {
                 trafficCar[i].ChangeLanes();
-                temp += 1;
+                laneChangeRequests += 1;
             }
         }
 
-        if (temp >=15)
+        if (laneChangeRequests >=15)
         {
-            fist = false;
+            changeTrafficLanes = false;
 
         }
 
@@ -205,9 +205,9 @@ public class HR_PlayerHandler : MonoBehaviour {
 
 
 			// Past 6.8 km, traffic is asked to change lanes every frame until ChangeLanes clears
-			// fist.
+			// changeTrafficLanes.
 			if(distance>=6.8f){
-				if(fist==true){
+				if(changeTrafficLanes==true){
 					ChangeLanes();
 				}
 
@@ -264,8 +264,8 @@ public class HR_PlayerHandler : MonoBehaviour {
 					}
 				}
 				timer_WrongWay+=Time.deltaTime;
-				opposideDirectionCurrent += Time.deltaTime;
-				opposideDirectionTotal += Time.deltaTime;
+				oppositeDirectionCurrent += Time.deltaTime;
+				oppositeDirectionTotal += Time.deltaTime;
 
 				// After 10 s the point is awarded, latched and the timer restarted. The next
 				// wrong-way frame clears the latch, so each further point needs another 10 s.
@@ -282,7 +282,7 @@ public class HR_PlayerHandler : MonoBehaviour {
 					timer_WrongWay = 0;
 				}
 			} else {
-				opposideDirectionCurrent = 0;
+				oppositeDirectionCurrent = 0;
 				if (LevelChallange.instance) {
 					LevelChallange.instance.isWrongWay = false;
 				}
@@ -538,10 +538,10 @@ public class HR_PlayerHandler : MonoBehaviour {
     }
     /// <summary>
     /// The delay in seconds goes to the gameplay handler's coroutine, started by the name
-    /// OnGameOver. Clearing fist stops the lane-change requests.
+    /// OnGameOver. Clearing changeTrafficLanes stops the lane-change requests.
     /// </summary>
     public void OnGameOver(float delayTime){
-		fist = false;
+		changeTrafficLanes = false;
 			gameOver=true;
 		HR_GamePlayHandler.Instance.StartCoroutine("OnGameOver", delayTime);
 

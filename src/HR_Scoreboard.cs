@@ -40,15 +40,15 @@ public class HR_Scoreboard : MonoBehaviour {
 
 		DingSound.Play ();
 		// Getting player scores.
-		HR_PlayerHandler players = FindObjectOfType<HR_PlayerHandler>();
+		HR_PlayerHandler player = FindObjectOfType<HR_PlayerHandler>();
 
 		// Setting and displaying final scores.
-		if (players != null){
-			totalScore.text = Mathf.Floor(players.score).ToString("F0");
-			totalDistance.text = players.distance.ToString("F2");
-			totalNearMiss.text =players.nearMisses.ToString("F0");
-			totalOverspeed.text = players.highSpeedTotal.ToString("F1");
-			totalOppositeDirection.text =players.opposideDirectionTotal.ToString("F1");
+		if (player != null){
+			totalScore.text = Mathf.Floor(player.score).ToString("F0");
+			totalDistance.text = player.distance.ToString("F2");
+			totalNearMiss.text =player.nearMisses.ToString("F0");
+			totalOverspeed.text = player.highSpeedTotal.ToString("F1");
+			totalOppositeDirection.text =player.oppositeDirectionTotal.ToString("F1");
 		}
 
 
@@ -71,10 +71,10 @@ public class HR_Scoreboard : MonoBehaviour {
         }
         // Displaying all results.
         totalPuzzle.text = puzzleCharacters.ToString();
-        totalDistanceMoney.text = Mathf.Floor(players.distance * totalDistanceMoneyMP).ToString("F0");
-		totalNearMissMoney.text = Mathf.Floor(players.nearMisses * totalNearMissMoneyMP ).ToString("F0");
-		totalOverspeedMoney.text = Mathf.Floor(players.highSpeedTotal * totalOverspeedMoneyMP ).ToString("F0");
-		totalOppositeDirectionMoney.text = Mathf.Floor(players.opposideDirectionTotal * totalOppositeDirectionMP ).ToString("F0");
+        totalDistanceMoney.text = Mathf.Floor(player.distance * totalDistanceMoneyMP).ToString("F0");
+		totalNearMissMoney.text = Mathf.Floor(player.nearMisses * totalNearMissMoneyMP ).ToString("F0");
+		totalOverspeedMoney.text = Mathf.Floor(player.highSpeedTotal * totalOverspeedMoneyMP ).ToString("F0");
+		totalOppositeDirectionMoney.text = Mathf.Floor(player.oppositeDirectionTotal * totalOppositeDirectionMP ).ToString("F0");
 
         if (LevelChallange.instance)
             totalPuzzleMoney.text = (puzzleCharacters * puzzleReward).ToString();
@@ -83,15 +83,15 @@ public class HR_Scoreboard : MonoBehaviour {
 
         // saving gold
 		//normal tempGold
-		tempGold=Mathf.FloorToInt (Mathf.Floor(players.distance * totalDistanceMoneyMP)+players.nearMisses * totalNearMissMoneyMP + Mathf.Floor(players.highSpeedTotal * totalOverspeedMoneyMP)
-			+ Mathf.Floor(players.opposideDirectionTotal * totalOppositeDirectionMP)+ puzzleCharacters * puzzleReward);		
-		totalMoney.text=(Mathf.Floor(players.distance * totalDistanceMoneyMP)+players.nearMisses * totalNearMissMoneyMP + Mathf.Floor(players.highSpeedTotal * totalOverspeedMoneyMP)
-            + Mathf.Floor(players.opposideDirectionTotal * totalOppositeDirectionMP)+ puzzleCharacters * puzzleReward).ToString("F0");
+		tempGold=Mathf.FloorToInt (Mathf.Floor(player.distance * totalDistanceMoneyMP)+player.nearMisses * totalNearMissMoneyMP + Mathf.Floor(player.highSpeedTotal * totalOverspeedMoneyMP)
+			+ Mathf.Floor(player.oppositeDirectionTotal * totalOppositeDirectionMP)+ puzzleCharacters * puzzleReward);		
+		totalMoney.text=(Mathf.Floor(player.distance * totalDistanceMoneyMP)+player.nearMisses * totalNearMissMoneyMP + Mathf.Floor(player.highSpeedTotal * totalOverspeedMoneyMP)
+            + Mathf.Floor(player.oppositeDirectionTotal * totalOppositeDirectionMP)+ puzzleCharacters * puzzleReward).ToString("F0");
         PlayerPrefs.SetInt ("Currency", PlayerPrefs.GetInt("Currency",0)+
-			Mathf.FloorToInt (Mathf.Floor(players.distance * totalDistanceMoneyMP)+players.nearMisses * totalNearMissMoneyMP + Mathf.Floor(players.highSpeedTotal * totalOverspeedMoneyMP)
-				+ Mathf.Floor(players.opposideDirectionTotal * totalOppositeDirectionMP)+ puzzleCharacters * puzzleReward));
-		scoretemp = Mathf.FloorToInt (Mathf.Floor(players.distance * totalDistanceMoneyMP)+players.nearMisses * totalNearMissMoneyMP + Mathf.Floor(players.highSpeedTotal * totalOverspeedMoneyMP)
-			+ Mathf.Floor(players.opposideDirectionTotal * totalOppositeDirectionMP)+ puzzleCharacters * puzzleReward);
+			Mathf.FloorToInt (Mathf.Floor(player.distance * totalDistanceMoneyMP)+player.nearMisses * totalNearMissMoneyMP + Mathf.Floor(player.highSpeedTotal * totalOverspeedMoneyMP)
+				+ Mathf.Floor(player.oppositeDirectionTotal * totalOppositeDirectionMP)+ puzzleCharacters * puzzleReward));
+		scoretemp = Mathf.FloorToInt (Mathf.Floor(player.distance * totalDistanceMoneyMP)+player.nearMisses * totalNearMissMoneyMP + Mathf.Floor(player.highSpeedTotal * totalOverspeedMoneyMP)
+			+ Mathf.Floor(player.oppositeDirectionTotal * totalOppositeDirectionMP)+ puzzleCharacters * puzzleReward);
 		// The saved combo total grows by maxCombo plus wrongWayScore each race.
 		comboCount.text = HR_PlayerHandler.Instance.maxCombo.ToString ("F0");
 		TotalCombo.text = HR_PlayerHandler.Instance.maxCombo.ToString ("F0");
@@ -109,7 +109,7 @@ public class HR_Scoreboard : MonoBehaviour {
             // With DOUBLESCORE set, the distance, near-miss and overspeed part is credited a
             // second time and the double button is hidden.
             PlayerPrefs.SetInt("Currency", PlayerPrefs.GetInt("Currency", 0) +
-            Mathf.FloorToInt(Mathf.Floor(players.distance * totalDistanceMoneyMP) + players.nearMisses * totalNearMissMoneyMP + Mathf.Floor(players.highSpeedTotal * totalOverspeedMoneyMP) ));
+            Mathf.FloorToInt(Mathf.Floor(player.distance * totalDistanceMoneyMP) + player.nearMisses * totalNearMissMoneyMP + Mathf.Floor(player.highSpeedTotal * totalOverspeedMoneyMP) ));
             doubleMoneyButton.SetActive(false);
         }
 
@@ -122,7 +122,7 @@ public class HR_Scoreboard : MonoBehaviour {
         // receives them.
         gameObject.BroadcastMessage("GetNumber");
         // Disabling player.
-        players.gameObject.SetActive(false);
+        player.gameObject.SetActive(false);
 
     }
 

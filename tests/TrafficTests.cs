@@ -51,7 +51,7 @@ public class TrafficTests : GameTest
 		Do("up Left");
 		Wait(1f);
 		Assert.True(Player.transform.position.x <= 0f);
-		Assert.True(Handler.opposideDirectionTotal > 0.5f);
+		Assert.True(Handler.oppositeDirectionTotal > 0.5f);
 		Assert.True(LevelChallange.instance.isWrongWay);
 	}
 
