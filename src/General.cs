@@ -165,7 +165,7 @@ public class General : MonoBehaviour
         if (!PlayerPrefs.HasKey("Achievement" + LevelChallange._level))
         {
             PlayerPrefs.SetInt("Achievement" + LevelChallange._level, 1);
-            LeaderboardManager.currentAchiement = LevelChallange._level;
+            LeaderboardManager.currentAchievement = LevelChallange._level;
             leader.revealAcheivements();
         }  
     }
@@ -175,7 +175,7 @@ public class General : MonoBehaviour
         if (!PlayerPrefs.HasKey("Achievement" + index))
         {
             PlayerPrefs.SetInt("Achievement" + index, 1);
-            LeaderboardManager.currentAchiement = index;
+            LeaderboardManager.currentAchievement = index;
             leader.revealAcheivements();
         } 
     }

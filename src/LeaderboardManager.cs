@@ -10,15 +10,15 @@ public class LeaderboardManager : MonoBehaviour {
 	/// The achievement just earned: 1-15 a level, 17 the first environment, 18 the first car, 19 the
 	/// fifth car, 20 and 21 the near-miss combos.
 	/// </summary>
-	public static int currentAchiement;
+	public static int currentAchievement;
 
 	/// <summary>
 	/// Achievement N is the Nth achievement_ constant of LeaderboardManagers, in the order written.
 	/// </summary>
 	public void revealAcheivements () {
 		string id = typeof(LeaderboardManagers).GetFields ().OrderBy (f => f.MetadataToken)
-			.Where (f => f.Name.StartsWith ("achievement_")).ElementAt (currentAchiement - 1).GetValue (null) as string;
-		Social.ReportProgress (id, 100.0, success => print ("Achievement " + currentAchiement + " reported: " + success));
+			.Where (f => f.Name.StartsWith ("achievement_")).ElementAt (currentAchievement - 1).GetValue (null) as string;
+		Social.ReportProgress (id, 100.0, success => print ("Achievement " + currentAchievement + " reported: " + success));
 	}
 
 	/// <summary>

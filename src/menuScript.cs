@@ -180,7 +180,7 @@ public class MenuScript : MonoBehaviour
 
     [SerializeField]
     public GameObject TryCarBtn;
-    int ColorIndx;
+    int colorIndex;
 
     public GameObject Sound_On;
     public GameObject Sound_off;
@@ -346,7 +346,7 @@ public class MenuScript : MonoBehaviour
     /// </summary>
     public void CheckRewardLocks()
     {
-       int cui=0;
+       int eventIndex=0;
        int currentHour=System.DateTime.Now.Hour;
        int currentDay = System.DateTime.Now.Day;
        // The first call stores the start hour and start day, so on the same day it adds 0 hours.
@@ -394,28 +394,28 @@ public class MenuScript : MonoBehaviour
        // The total is split into 12-hour bands: up to 12 opens event 0, 13–24 opens 1, 25–36 opens
        // 2, 37–48 opens 3, and above 48 opens 4 and clears both counters so the cycle starts again.
        if(12>=PlayerPrefs.GetInt("CurrentSpintTime")){
-           cui=0;
+           eventIndex=0;
           PlayerPrefs.SetInt("RemainingTime",11);
            }else if(24>=PlayerPrefs.GetInt("CurrentSpintTime")){
                
-               cui=1;
+               eventIndex=1;
               
           PlayerPrefs.SetInt("RemainingTime",24);
 
            }else if(36>=PlayerPrefs.GetInt("CurrentSpintTime")){
-               cui=2;
+               eventIndex=2;
              
           
             PlayerPrefs.SetInt("RemainingTime",36);
                
            }else if(48>=PlayerPrefs.GetInt("CurrentSpintTime")){
-               cui=3;
+               eventIndex=3;
            
           
             PlayerPrefs.SetInt("RemainingTime",48);
                
            }else{
-               cui=4;
+               eventIndex=4;
                
                PlayerPrefs.DeleteKey("SpintTime");
                PlayerPrefs.DeleteKey("CurrentSpintTime");
@@ -427,12 +427,12 @@ public class MenuScript : MonoBehaviour
        // This label is overwritten every frame by Update, so the text set here only lasts until
        // the next frame.
        RewminigTimeReward.text = (PlayerPrefs.GetInt("CurrentSpintTime")-PlayerPrefs.GetInt("RemainingTime")).ToString()+(":0:20").ToString();
-       // Only the lock of event index cui is removed, and currentevent records it.
+       // Only the lock of event eventIndex is removed, and currentevent records it.
        // SelectRewardLevel compares against that value. DailyEventTime is hidden while that
        // event's key is 1, meaning it is open.
        for (int i = 0; i < RewardLevelLocks.Length; i++)
         {
-            if(cui==i)
+            if(eventIndex==i)
             {
                 RewardLevelLocks[i].SetActive(false);
                 currentevent=i;
@@ -919,7 +919,7 @@ public class MenuScript : MonoBehaviour
         // moved the previous one.
         cars[carcounter].transform.eulerAngles = carStartPos[carcounter];
         cars[carcounter].transform.position = carPos[carcounter];
-        Invoke("delyCarActive", 0.1f);
+        Invoke("delayCarActive", 0.1f);
         
        
 
@@ -932,7 +932,7 @@ public class MenuScript : MonoBehaviour
         changeCarColor(PlayerPrefs.GetInt("colorIdex"), PlayerPrefs.GetInt("CarIdex"));
     }
 
-    void delyCarActive()
+    void delayCarActive()
     {
         for (int i = 0; i < cars.Length; i++)
         {
@@ -964,7 +964,7 @@ public class MenuScript : MonoBehaviour
 
         cars[carcounter].transform.eulerAngles = carStartPos[carcounter];
         cars[carcounter].transform.position = carPos[carcounter];
-        Invoke("delyCarActive", 0.1f);
+        Invoke("delayCarActive", 0.1f);
         
       
 
@@ -1083,8 +1083,8 @@ public class MenuScript : MonoBehaviour
 			upgradeBtn.SetActive (true);
 			paintBtn.SetActive (true);
 		} else {
-			bool x = GetCanTryStatus (carcounter);
-			if (PlayerPrefs.GetInt ("CAR" + carcounter) != 1 && !x) {
+			bool canTry = GetCanTryStatus (carcounter);
+			if (PlayerPrefs.GetInt ("CAR" + carcounter) != 1 && !canTry) {
 				carPriceLabel.text = "花费 $" + getCarPrice (carcounter - 1) + "购买";
 				unlockButton.SetActive (true);
 				TryCarBtn.SetActive (true);
@@ -1168,19 +1168,19 @@ cannotApplyColor.SetActive(false);
     {
         playClickSound();
 		CarUpgradation.instance.ClickColor(index, cars[carcounter].GetComponent<CarStats>().data);
-		ColorIndx = index;
+		colorIndex = index;
     }
     public void ClickBuyCarColor()
     {
         playClickSound();
         CWSDK.CWSDKManager.Instance.ShowRewardedVideoAd(RewardVideoADType.UnLockSkin, () => {
-            CarUpgradation.instance.purchaseColor(ColorIndx, cars[carcounter].GetComponent<CarStats>().data, carcounter);
+            CarUpgradation.instance.purchaseColor(colorIndex, cars[carcounter].GetComponent<CarStats>().data, carcounter);
 
         }, true);
     }
-    public void changeCarColor(int index,int caridex)
+    public void changeCarColor(int index,int carIndex)
     {
-        CarUpgradation.instance.purchaseColor(index, cars[caridex].GetComponent<CarStats>().data, carcounter);
+        CarUpgradation.instance.purchaseColor(index, cars[carIndex].GetComponent<CarStats>().data, carcounter);
     }
 
     IEnumerator noColorWarning()
@@ -1425,7 +1425,7 @@ cannotApplyColor.SetActive(false);
                     if (!PlayerPrefs.HasKey("firstEnvBought"))
                     {
                         PlayerPrefs.SetInt("firstEnvBought", 1);
-                        LeaderboardManager.currentAchiement = 17;
+                        LeaderboardManager.currentAchievement = 17;
                         leader.revealAcheivements();
                     }
                 }, true);
@@ -1481,7 +1481,7 @@ cannotApplyColor.SetActive(false);
                     if (!PlayerPrefs.HasKey("firstEnvBought"))
                     {
                         PlayerPrefs.SetInt("firstEnvBought", 1);
-                        LeaderboardManager.currentAchiement = 17;
+                        LeaderboardManager.currentAchievement = 17;
                         leader.revealAcheivements();
                     }
                 }
@@ -1889,7 +1889,7 @@ cannotApplyColor.SetActive(false);
             PlayerPrefs.SetInt("firstCarBought", 1);
 
             PlayerPrefs.SetInt("firstFiveBought", 1);
-            LeaderboardManager.currentAchiement = 18;
+            LeaderboardManager.currentAchievement = 18;
             leader.revealAcheivements();
         }
         else
@@ -1898,7 +1898,7 @@ cannotApplyColor.SetActive(false);
             if (PlayerPrefs.GetInt("firstFiveBought") == 5 && !PlayerPrefs.HasKey("firstFiveClaimed"))
             {
                 PlayerPrefs.SetInt("firstFiveClaimed", 1);
-                LeaderboardManager.currentAchiement = 19;
+                LeaderboardManager.currentAchievement = 19;
                 leader.revealAcheivements();
             }
         }
