@@ -45,7 +45,7 @@ public class CarUpgradation : MonoBehaviour {
     void Start() {
         instance = this;
         // The flag is removed before the check below, so every Start sets it back to 1 and the
-        // next plate set goes through FristNoPlate without a charge.
+        // next plate set goes through firstNoPlate without a charge.
         PlayerPrefs.DeleteKey("FristTimeNoSet");
         //set game for the first time
         if (!PlayerPrefs.HasKey("CarColor0")) {
@@ -96,15 +96,15 @@ public class CarUpgradation : MonoBehaviour {
         setUpgradeLevelUI(shocksLevels, PlayerPrefs.GetInt("Car" + data.carPlayerPrefIndex + "Shocks"), ShocksPrice);
         setUpgradeLevelUI(wheelLevels, PlayerPrefs.GetInt("Car" + data.carPlayerPrefIndex + "Wheel"), WheelPrice);
     }
-    private void FristNoPlate()
+    private void firstNoPlate()
     {
   for (var i = 0; i < MenuScript.instance.cars.Length; i++)
         {
             if (MenuScript.instance.cars[i].activeInHierarchy)
             {
-                int carIndexs = MenuScript.instance.cars[i].GetComponent<CarStats>().data.carPlayerPrefIndex;
-                PlayerPrefs.SetInt("Noplate" + carIndexs, 1);
-                PlayerPrefs.SetString("ChangeNo" + carIndexs, input_.text);
+                int carIndex = MenuScript.instance.cars[i].GetComponent<CarStats>().data.carPlayerPrefIndex;
+                PlayerPrefs.SetInt("Noplate" + carIndex, 1);
+                PlayerPrefs.SetString("ChangeNo" + carIndex, input_.text);
 
                 MenuScript.instance.cars[i].GetComponent<CarStats>().BackNo.text = input_.text;
                 MenuScript.instance.cars[i].GetComponent<CarStats>().text_.text = input_.text;
@@ -130,9 +130,9 @@ public class CarUpgradation : MonoBehaviour {
                 // carPlayerPrefIndex.
                 if (MenuScript.instance.cars[i].activeInHierarchy)
                 {
-                    int carIndexs = MenuScript.instance.cars[i].GetComponent<CarStats>().data.carPlayerPrefIndex;
-                    PlayerPrefs.SetInt("Noplate" + carIndexs, 1);
-                    PlayerPrefs.SetString("ChangeNo" + carIndexs, input_.text);
+                    int carIndex = MenuScript.instance.cars[i].GetComponent<CarStats>().data.carPlayerPrefIndex;
+                    PlayerPrefs.SetInt("Noplate" + carIndex, 1);
+                    PlayerPrefs.SetString("ChangeNo" + carIndex, input_.text);
 
                     MenuScript.instance.cars[i].GetComponent<CarStats>().BackNo.text = input_.text;
                     MenuScript.instance.cars[i].GetComponent<CarStats>().text_.text = input_.text;
@@ -152,14 +152,14 @@ public class CarUpgradation : MonoBehaviour {
         // An empty plate does nothing.
         if (input_.text != "")
         {
-            // A value of 1 means the free first plate is still available. FristNoPlate sets 2, so
+            // A value of 1 means the free first plate is still available. firstNoPlate sets 2, so
             // later changes go through the paid panel.
             if (PlayerPrefs.GetInt("FristTimeNoSet") != 1)
             {
                 NoPlateBuyPanal.SetActive(true);
             }
             else {
-                FristNoPlate();
+                firstNoPlate();
             }
         }
         
@@ -186,8 +186,7 @@ public class CarUpgradation : MonoBehaviour {
             {
                 levels[i].SetActive(true);
                 if (i != levels.Length - 1) {
-                    var Cummulative = getupgradePrice(currentValue);
-                    Price.GetComponent<Text>().text = Cummulative.ToString();
+                    Price.GetComponent<Text>().text = getupgradePrice(currentValue).ToString();
                 }
             }
             else
@@ -204,15 +203,15 @@ public class CarUpgradation : MonoBehaviour {
     /// </summary>
     private void setSliders(int index, CarData data) {
 
-        RPMSlider.fillAmount = getRPMBasePrice(index);
-        powerSlider.fillAmount = getPowerBasePrice(index);
-        speedSlider.fillAmount = getAccBasePrice(index);
-        handlingSlider.fillAmount = getHandlingBasePrice(index);
+        RPMSlider.fillAmount = getRPMBaseFill(index);
+        powerSlider.fillAmount = getPowerBaseFill(index);
+        speedSlider.fillAmount = getAccBaseFill(index);
+        handlingSlider.fillAmount = getHandlingBaseFill(index);
 
-        RPMUpgrade.fillAmount = (float)(PlayerPrefs.GetInt("Car" + data.carPlayerPrefIndex + "RPM") / 10f) + RPMSlider.fillAmount;
-        SpeedUpgrade.fillAmount = (float)PlayerPrefs.GetInt("Car" + data.carPlayerPrefIndex + "Speed") / 10f + speedSlider.fillAmount;
-        powerUpgrade.fillAmount = (float)PlayerPrefs.GetInt("Car" + data.carPlayerPrefIndex + "Power") / 10f + powerSlider.fillAmount;
-        handlingUpgrade.fillAmount = (float)PlayerPrefs.GetInt("Car" + data.carPlayerPrefIndex + "Handling") / 10f + handlingSlider.fillAmount;
+        RPMUpgrade.fillAmount = PlayerPrefs.GetInt("Car" + data.carPlayerPrefIndex + "RPM") / 10f + RPMSlider.fillAmount;
+        SpeedUpgrade.fillAmount = PlayerPrefs.GetInt("Car" + data.carPlayerPrefIndex + "Speed") / 10f + speedSlider.fillAmount;
+        powerUpgrade.fillAmount = PlayerPrefs.GetInt("Car" + data.carPlayerPrefIndex + "Power") / 10f + powerSlider.fillAmount;
+        handlingUpgrade.fillAmount = PlayerPrefs.GetInt("Car" + data.carPlayerPrefIndex + "Handling") / 10f + handlingSlider.fillAmount;
     }
     /// <summary>
     /// Reuses the base fills already on the sliders, so setSliders must have run for this car
@@ -222,10 +221,10 @@ public class CarUpgradation : MonoBehaviour {
     {
 
 
-        RPMUpgrade.fillAmount = (float)(PlayerPrefs.GetInt("Car" + data.carPlayerPrefIndex + "RPM") / 10f) + RPMSlider.fillAmount;
-        SpeedUpgrade.fillAmount = (float)PlayerPrefs.GetInt("Car" + data.carPlayerPrefIndex + "Speed") / 10f + speedSlider.fillAmount;
-        powerUpgrade.fillAmount = (float)PlayerPrefs.GetInt("Car" + data.carPlayerPrefIndex + "Power") / 10f + powerSlider.fillAmount;
-        handlingUpgrade.fillAmount = (float)PlayerPrefs.GetInt("Car" + data.carPlayerPrefIndex + "Handling") / 10f + handlingSlider.fillAmount;
+        RPMUpgrade.fillAmount = PlayerPrefs.GetInt("Car" + data.carPlayerPrefIndex + "RPM") / 10f + RPMSlider.fillAmount;
+        SpeedUpgrade.fillAmount = PlayerPrefs.GetInt("Car" + data.carPlayerPrefIndex + "Speed") / 10f + speedSlider.fillAmount;
+        powerUpgrade.fillAmount = PlayerPrefs.GetInt("Car" + data.carPlayerPrefIndex + "Power") / 10f + powerSlider.fillAmount;
+        handlingUpgrade.fillAmount = PlayerPrefs.GetInt("Car" + data.carPlayerPrefIndex + "Handling") / 10f + handlingSlider.fillAmount;
     }
 
     private int getupgradePrice(int index)
@@ -234,24 +233,24 @@ public class CarUpgradation : MonoBehaviour {
         return new int[6] { 200, 400, 600, 800, 1000,1000 }[index];
     }
 
-    private float getRPMBasePrice(int index)
+    private float getRPMBaseFill(int index)
     {
 
         return new float[5] { 0.4f, 0.5f, 0.5f, 0.6f, 0.5f }[index];
     }
 
-    private float getAccBasePrice(int index)
+    private float getAccBaseFill(int index)
     {
 
         return new float[5] { 0.3f, 0.4f, 0.5f, 0.5f, 0.5f }[index];
     }
 
-    private float getPowerBasePrice(int index)
+    private float getPowerBaseFill(int index)
     {
 
         return new float[5] { 0.2f, 0.2f, 0.3f, 0.3f, 0.4f }[index];
     }
-    private float getHandlingBasePrice(int index)
+    private float getHandlingBaseFill(int index)
     {
 
         return new float[5] { 0.3f, 0.4f, 0.3f, 0.5f, 0.4f }[index];
@@ -331,7 +330,7 @@ public class CarUpgradation : MonoBehaviour {
         }
     }
 
-    public void setCurrentUpgradateUI(CarData data,int  carCount) {
+    public void setCurrentUpgradeUI(CarData data,int  carCount) {
         setUpgradationLevel(data);
         setSliders(carCount, data);
     }

@@ -846,7 +846,7 @@ public class MenuScript : MonoBehaviour
         currentCarStatus();
         checkUnlockCarStatus();
 
-        CarUpgradation.instance.setCurrentUpgradateUI(cars[carcounter].GetComponent<CarStats>().data, carcounter);
+        CarUpgradation.instance.setCurrentUpgradeUI(cars[carcounter].GetComponent<CarStats>().data, carcounter);
 
         PlayerPrefs.SetInt("unlockcar", 1);
         changeCarColor(PlayerPrefs.GetInt("colorIdex"), PlayerPrefs.GetInt("CarIdex"));
@@ -1110,7 +1110,7 @@ public class MenuScript : MonoBehaviour
         }
 
 
-        CarUpgradation.instance.setCurrentUpgradateUI(cars[carcounter].GetComponent<CarStats>().data, carcounter);
+        CarUpgradation.instance.setCurrentUpgradeUI(cars[carcounter].GetComponent<CarStats>().data, carcounter);
     }
 
     public void UpgradeCarButton()
