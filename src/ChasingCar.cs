@@ -21,7 +21,7 @@ public class ChasingCar : MonoBehaviour
 	public static int chaseCount;
 	public bool ischase;
 	public Text Distance;
-	bool AchiveTarget;
+	bool targetReached;
     bool once;
 
 	void Start ()
@@ -36,7 +36,7 @@ public class ChasingCar : MonoBehaviour
 		chasingDistance.maxValue = 50;
 	}
     
-   void ObjetTF()
+   void blinkMeterFill()
     {
         
         // Toggled every 0.2 s while the meter is high, which makes the meter fill blink.
@@ -63,34 +63,34 @@ public class ChasingCar : MonoBehaviour
                 // or ahead.
                 if (Character.transform.position.z+10 <= transform.position.z)
                 {
-                    AchiveTarget = true;
+                    targetReached = true;
                     
                 }
-                if (AchiveTarget)
+                if (targetReached)
                 {
                     // Steps are per frame at the game's 30 fps cap, scaled by deltaTime so the
                     // speed is the same at any frame rate.
                     transform.Translate(directionOfCharacter *0.7f * 30f * Time.deltaTime, Space.World);
                 }
-                else if (!AchiveTarget)
+                else if (!targetReached)
                 {
                     transform.Translate(Vector3.forward * speed * 30f * Time.deltaTime, Space.World);
                 }
 				if (Character.transform.position.z >= transform.position.z) {
-					AchiveTarget = false;
+					targetReached = false;
 				}
 
 				distance = Vector3.Distance (transform.position, Character.transform.position);
 				float chasedistance = Character.transform.position.z - transform.position.z;
 
-                Distance.text = ((int)chasedistance + (" M")).ToString();
+                Distance.text = (int)chasedistance + " M";
                 if (chasingDistance.value>30)
                 {
                     // once keeps InvokeRepeating from being stacked each frame; the else branch
                     // cancels it and leaves the fill visible.
                     if(!once)
                     {
-                        InvokeRepeating("ObjetTF", 0, 0.2f);
+                        InvokeRepeating("blinkMeterFill", 0, 0.2f);
                         once = true;
                         print("once call");
                     }
@@ -100,19 +100,19 @@ public class ChasingCar : MonoBehaviour
                 {
                     if (once)
                     {
-                        CancelInvoke("ObjetTF");
+                        CancelInvoke("blinkMeterFill");
                         once = false;
                         print("once ");
                     chasingDistance.transform.GetChild(1).transform.GetChild(0).gameObject.SetActive(true);
                     }
                     chasingDistance.transform.GetChild(1).transform.GetChild(0).GetComponent<Image>().color = new Color(0, 0.75f, 0.1f, 1);
                 }
-				// Meter is 50 minus the gap, clamped to 0 past 50; e.g. a gap of 15 gives 35,
-				// which is above 30 and triggers the red blinking.
-				if (chasedistance > 50) {
+				// Meter is maxValue (50) minus the gap, clamped to 0 past it; e.g. a gap of 15 gives
+				// 35, which is above 30 and triggers the red blinking.
+				if (chasedistance > chasingDistance.maxValue) {
 					chasingDistance.value = 0;
 				} else {
-					chasedistance = 50 - chasedistance;
+					chasedistance = chasingDistance.maxValue - chasedistance;
 					chasingDistance.value = chasedistance;
 				}
 				calculateChasingDistance ();

@@ -41,12 +41,12 @@ public class CheckRays : MonoBehaviour
             }
             else
             {
-                Invoke("enableCheckTHrust", 2);
+                Invoke("enableCheckThrust", 2);
             }
         }
 
     }
-    void enableCheckTHrust(){
+    void enableCheckThrust(){
         checkThrust = true;
     }
 	void FixedUpdate ()
@@ -58,10 +58,10 @@ public class CheckRays : MonoBehaviour
             // Rays start at height 1 so they pass over the road and hit car bodies.
             Vector3 pos = new Vector3(transform.position.x, 1, transform.position.z);
 
-            Debug.DrawRay(new Vector3(transform.position.x, 1, transform.position.z), Vector3.forward * frontorigin);
-            Debug.DrawRay(new Vector3(transform.position.x, 1, transform.position.z), Vector3.right * origin);
-            Debug.DrawRay(new Vector3(transform.position.x, 1, transform.position.z), -Vector3.right * origin);
-            Debug.DrawRay(new Vector3(transform.position.x, 1, transform.position.z), -Vector3.forward * origin);
+            Debug.DrawRay(pos, Vector3.forward * frontorigin);
+            Debug.DrawRay(pos, Vector3.right * origin);
+            Debug.DrawRay(pos, -Vector3.right * origin);
+            Debug.DrawRay(pos, -Vector3.forward * origin);
 
             // Each ray reads its hit independently; later rays can undo the Thrust and canMove set
             // by earlier ones in the same step.

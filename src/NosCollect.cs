@@ -7,30 +7,30 @@ public class NosCollect : MonoBehaviour
     public GameObject particleActive;
     public Transform[] lanes;
     public GameObject player;
-    bool Once = false;
+    bool playerFound = false;
 
     public string ColorNos;
 
-    public static int LineAlin;
+    public static int laneIndex;
     void Start()
     {
         // Waits 3 s for the player to exist; if none is found, the pickup is never placed or
         // recycled.
-        Invoke("PlayerWate", 3);
+        Invoke("findPlayer", 3);
     }
 
-    private void PlayerWate()
+    private void findPlayer()
     {
         player = HR_GamePlayHandler.Instance.player.gameObject;
         if (player != null)
         {
-            Once = true;
+            playerFound = true;
             positionedCollectable();
         }
     }
     void Update()
     {
-        if (Once)
+        if (playerFound)
         {
             // Once 30 units behind the player it is moved ahead again, keeping its lane.
             if (this.gameObject.transform.position.z < player.transform.position.z - 30)
@@ -79,16 +79,16 @@ public class NosCollect : MonoBehaviour
     {
         // Static counter shared by all pickups; it runs 1, 2, 3, 0, so lanes needs at least four
         // entries.
-        if(LineAlin < 3)
+        if(laneIndex < 3)
         {
-            LineAlin++;
+            laneIndex++;
         }
         else
         {
-            LineAlin = 0;
+            laneIndex = 0;
         }
         int ind = UnityEngine.Random.Range(0, 3);
-        this.gameObject.transform.position = new Vector3(lanes[LineAlin].transform.position.x,lanes[LineAlin].transform.position.y + addYPosition , player.transform.position.z + AdZPosition);
+        this.gameObject.transform.position = new Vector3(lanes[laneIndex].transform.position.x,lanes[laneIndex].transform.position.y + addYPosition , player.transform.position.z + AdZPosition);
         this.gameObject.SetActive(true);
     }
 
