@@ -9,7 +9,7 @@ using UnityEngine.UI;
 public class HR_Controller_Type : MonoBehaviour {
     [SerializeField]
    public controllerType _controllerType;
-    Button sprite;
+    Button button;
 
     Color defCol;
     Button Gas;
@@ -24,9 +24,10 @@ public class HR_Controller_Type : MonoBehaviour {
    
 	void Start () {
 
-        sprite = GetComponent<Button>();
+        button = GetComponent<Button>();
         // Gas exists only in race scenes, so it is looked up only when neither menu scene is
-        // loaded. first, second and third touch Gas only under the same test.
+        // loaded. selectKeypad, selectAccelerometer and selectButtons touch Gas only under the same
+        // test.
         if (!SceneManager.GetSceneByName("Main Menu").isLoaded)
         {
             if (!SceneManager.GetSceneByName("new main").isLoaded)
@@ -46,13 +47,13 @@ public class HR_Controller_Type : MonoBehaviour {
         switch (PlayerPrefs.GetInt("AutoRace"))
         {
             case (1):
-                first();
+                selectKeypad();
                 break;
             case (2):
-                third();
+                selectButtons();
                 break;
             default:
-                second();
+                selectAccelerometer();
                 break;
 
         }
@@ -64,28 +65,28 @@ public class HR_Controller_Type : MonoBehaviour {
         General.Instance.playClickSound();
         if (_controllerType == controllerType.keypad)
         {
-              first();
+              selectKeypad();
             
         }
 
         if (_controllerType ==controllerType.accelerometer)
         {
 
-            second();
+            selectAccelerometer();
             
 
         }
 
         if (_controllerType == controllerType.buttons)
         {
-            third();
+            selectButtons();
 
         }
 
         // Each instance runs Check, which tells the car, if one exists, to reread the saved mode.
-        foreach (HR_Controller_Type bg in FindObjectsOfType<HR_Controller_Type>())
+        foreach (HR_Controller_Type controllerButton in FindObjectsOfType<HR_Controller_Type>())
         {
-            bg.Check();
+            controllerButton.Check();
         }
 
     }
@@ -94,7 +95,7 @@ public class HR_Controller_Type : MonoBehaviour {
     /// <summary>
     /// Keypad mode saves AutoRace 1 with ControllerType 1.
     /// </summary>
-    void first()
+    void selectKeypad()
     {
         PlayerPrefs.SetInt("ControllerType", 1);
         PlayerPrefs.SetInt("AutoRace", 1);
@@ -128,7 +129,7 @@ public class HR_Controller_Type : MonoBehaviour {
 
     }
 
-    void second()
+    void selectAccelerometer()
     {
         PlayerPrefs.SetInt("ControllerType", 1);
         PlayerPrefs.SetInt("AutoRace", 0);
@@ -154,7 +155,7 @@ public class HR_Controller_Type : MonoBehaviour {
         }
     }
 
-    void third() {
+    void selectButtons() {
         // Buttons mode is the only one that saves ControllerType 0.
         PlayerPrefs.SetInt("ControllerType", 0);
         PlayerPrefs.SetInt("AutoRace", 2);

@@ -112,7 +112,7 @@ public class MobileController : MonoBehaviour {
 		MenuScript.selectedCar = car - 1;
 		SceneManager.LoadScene (SceneManager.GetActiveScene().name);
 	}
-    private float nocolor = 1f;
+    private float nosButtonAlpha = 1f;
 
     public void pointerenter()
     {
@@ -123,14 +123,14 @@ public class MobileController : MonoBehaviour {
             this.NosButton.gameObject.transform.GetChild(0).gameObject.SetActive(false);
             this.NosButton.gameObject.transform.GetChild(1).gameObject.SetActive(true);
             CancelInvoke("NosAlpha");
-            nocolor = 1f;
+            nosButtonAlpha = 1f;
             CancelInvoke("NosAlpha");
 
             this.NosButton.gameObject.transform.GetChild(0).gameObject.SetActive(true);
             this.NosButton.gameObject.transform.GetChild(1).gameObject.SetActive(false);
-            this.NosButton.gameObject.transform.GetChild(0).GetComponent<Image>().color = new Color(1, 1, 1, nocolor);
-            this.NosButton.gameObject.transform.GetChild(0).transform.GetChild(0).GetComponent<Image>().color = new Color(1, 1, 1, nocolor);
-            this.NosButton.gameObject.transform.GetChild(0).transform.GetChild(1).GetComponent<Image>().color = new Color(1, 1, 1, nocolor);
+            this.NosButton.gameObject.transform.GetChild(0).GetComponent<Image>().color = new Color(1, 1, 1, nosButtonAlpha);
+            this.NosButton.gameObject.transform.GetChild(0).transform.GetChild(0).GetComponent<Image>().color = new Color(1, 1, 1, nosButtonAlpha);
+            this.NosButton.gameObject.transform.GetChild(0).transform.GetChild(1).GetComponent<Image>().color = new Color(1, 1, 1, nosButtonAlpha);
             this.NosButton.gameObject.transform.GetChild(0).gameObject.SetActive(true);
 
         }
@@ -152,13 +152,13 @@ public class MobileController : MonoBehaviour {
 
     void NosAlpha()
     {
-        nocolor -= 0.01f;
-        if (nocolor > 0.25f)
+        nosButtonAlpha -= 0.01f;
+        if (nosButtonAlpha > 0.25f)
         {
 
-            this.NosButton.gameObject.transform.GetChild(0).GetComponent<Image>().color = new Color(1, 1, 1, nocolor);
-            this.NosButton.gameObject.transform.GetChild(0).transform.GetChild(0).GetComponent<Image>().color = new Color(1, 1, 1, nocolor);
-            this.NosButton.gameObject.transform.GetChild(0).transform.GetChild(1).GetComponent<Image>().color = new Color(1, 1, 1, nocolor);
+            this.NosButton.gameObject.transform.GetChild(0).GetComponent<Image>().color = new Color(1, 1, 1, nosButtonAlpha);
+            this.NosButton.gameObject.transform.GetChild(0).transform.GetChild(0).GetComponent<Image>().color = new Color(1, 1, 1, nosButtonAlpha);
+            this.NosButton.gameObject.transform.GetChild(0).transform.GetChild(1).GetComponent<Image>().color = new Color(1, 1, 1, nosButtonAlpha);
 
 
         }
