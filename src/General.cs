@@ -138,8 +138,7 @@ public class General : MonoBehaviour
           
             levelcompleteLabel.text = "LEVEL COMPLETE";
          
-            int EnvTOEnvPlayer = PlayerPrefs.GetInt("EnvetToEnv");
-            if (EnvTOEnvPlayer == 2)
+            if (PlayerPrefs.GetInt("EnvetToEnv") == 2)
             {
                 nextBtn.SetActive(false);
             }
@@ -225,7 +224,7 @@ public class General : MonoBehaviour
         if (CarController.GameStart == true)
         {
             playClickSound();
-            AudioSource[] sounds = FindObjectsOfType(typeof(AudioSource)) as AudioSource[];
+            AudioSource[] sounds = FindObjectsOfType<AudioSource>();
             foreach (AudioSource s in sounds)
             {
                 if (s.transform.tag == "Menu")
@@ -269,7 +268,7 @@ public class General : MonoBehaviour
     {
         playClickSound();
         CWSDK.CWSDKManager.Instance.ShowHelperBannerView();
-        AudioSource[] sounds = FindObjectsOfType(typeof(AudioSource)) as AudioSource[];
+        AudioSource[] sounds = FindObjectsOfType<AudioSource>();
         foreach (AudioSource s in sounds)
         {
             if (s.transform.tag == "Menu")

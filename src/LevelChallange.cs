@@ -212,7 +212,7 @@ public class LevelChallange : MonoBehaviour {
 			else if (_level == 3) {
 				levelInfo.text = "在没有刹车的情况下驾驶" +
 				                 (levelDistance - HR_PlayerHandler.Instance.distance).ToString("F2") + "公里";
-				if (HR_PlayerHandler.Instance.distance >= 2) {
+				if (HR_PlayerHandler.Instance.distance >= levelDistance) {
 					callLevelComplete();
 				}
 			}

@@ -27,7 +27,7 @@ public class LevelManager : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        handler = FindObjectOfType(typeof(HR_PlayerHandler)) as HR_PlayerHandler;
+        handler = FindObjectOfType<HR_PlayerHandler>();
         targetLabel.enabled = false;
         if (levelNumber == 1 || levelNumber == 5 || levelNumber == 9 || levelNumber == 13 || LevelChallange.DailyEvent > 0)
         {
@@ -48,7 +48,7 @@ public class LevelManager : MonoBehaviour
 
         if (!handler)
         {
-            handler = FindObjectOfType(typeof(HR_PlayerHandler)) as HR_PlayerHandler;
+            handler = FindObjectOfType<HR_PlayerHandler>();
         }
 
 
