@@ -51,8 +51,8 @@ public class CarChanging : MonoBehaviour
 		yield return new WaitForSeconds (0f);
 		activator.SetActive (true);
 		CollectableControl.isShield = true;
-		foreach (GameObject deactivators in deactivator) {
-			deactivators.SetActive (false);
+		foreach (GameObject item in deactivator) {
+			item.SetActive (false);
 		}
 
 		if (isChangeCamera) {

@@ -374,13 +374,13 @@ public class MenuScript : MonoBehaviour
           // Example for the next day: a start hour of 20 and a current hour of 9 give 9 + 24 - 20
           // = 13 hours.
           var num1= currentHour+24-PlayerPrefs.GetInt("StarttHour");
-         PlayerPrefs.SetInt("SpintTime",(PlayerPrefs.GetInt("SpintTime")+num1));;
+         PlayerPrefs.SetInt("SpintTime",(PlayerPrefs.GetInt("SpintTime")+num1));
       }else{
 
          // For a gap longer than one day, the start hour is not subtracted. Example: 2 days later
          // at 5 o'clock adds 5 + 48 = 53.
          var num2=currentHour+(dayDiff*24);
-         PlayerPrefs.SetInt("SpintTime",(PlayerPrefs.GetInt("SpintTime")+num2));;
+         PlayerPrefs.SetInt("SpintTime",(PlayerPrefs.GetInt("SpintTime")+num2));
 
       }
          PlayerPrefs.SetInt("CurrentSpintTime",PlayerPrefs.GetInt("SpintTime"));
@@ -1117,7 +1117,7 @@ public class MenuScript : MonoBehaviour
     {
         playClickSound();
         upgradePanel.SetActive(true);
-        upgraderAnim.GetComponent<DOTweenAnimation>().DORestart(false); ;
+        upgraderAnim.GetComponent<DOTweenAnimation>().DORestart(false);
 cannotApplyColor.SetActive(false);
     }
 
